@@ -1,0 +1,94 @@
+using UnityEngine;
+
+namespace UnityUtilities.Android
+{
+    public class AndroidPackageManager
+    {
+        private static AndroidJavaObject _androidPackageManager;
+        private static AndroidJavaObject _activityContext = null;
+
+        public static string GetInstallReferrer()
+        {
+            if (initContext())
+            {
+                return _androidPackageManager.Call<string>("installReferrer");
+            }
+            return "Unknown";
+        }
+
+        public static string GetPackageName()
+        {
+            if (initContext())
+            {
+                return _androidPackageManager.Call<string>("packageName");
+            }
+            return "Unknown";
+        }
+
+        public static string GetAppVersion()
+        {
+            if (initContext())
+            {
+                return _androidPackageManager.Call<string>("appVersion");
+            }
+
+            return "1.0.0.0";
+
+        }
+
+        public static void RateUs()
+        {
+            Application.OpenURL("market://details?id=" + GetPackageName());
+        }
+
+        public static void ContactUs(string email, string subject, string body)
+        {
+            // The email, subject and body are inserted into the mailto link as given.
+            Application.OpenURL(string.Format("mailto:{0}?subject={1}&body={2}", email, subject, body));
+        }
+
+        private static bool initContext()
+        {
+            // On other platforms this returns false before touching any Java class, so editor
+            // calls get the fallback values.
+            if (Application.platform != RuntimePlatform.Android)
+            {
+                return false;
+            }
+
+            // Once the helper exists it is reused, and the activity is not looked up again.
+            if (_androidPackageManager != null)
+            {
+                return true;
+            }
+
+            using (var actClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                _activityContext = actClass.GetStatic<AndroidJavaObject>("currentActivity");
+            }
+
+            if (_activityContext == null)
+            {
+                Debugger.Error("Current activity not found.");
+                return false;
+            }
+
+            try
+            {
+                using (var cls_UnityPlayer = new AndroidJavaClass("com.unityutilites.AndroidPackageManager"))
+                {
+                    _androidPackageManager = cls_UnityPlayer.CallStatic<AndroidJavaObject>("instance");
+                    _androidPackageManager.Call("setContext", _activityContext);
+                    return true;
+                }
+            }
+            catch (UnityException e)
+            {
+                Debugger.Error(e.Message);
+                return false;
+            }
+
+        }
+
+    }
+}
