@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Net.Sockets;
-using MsgPack;
-using PokerPlanetResponse;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using LitJson;
 
 
 /// <summary>

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Net.Sockets;
 using System;
-using MsgPack;
-using PokerPlanetResponse;
 
 
 /// <summary>

@@ -12,6 +12,9 @@ public class DealDrawBe : MonoBehaviour
     //当前状态  dark 0   deal 1  draw 2
     public int State = 0;
 
+    //DrawDisable: dark, nothing to draw  DealDisable: DRAW shown, no new deal
+    public enum PlayState { DrawDisable = 0, DealDisable = 2 }
+
     //未选中背景
     public Sprite BgSpr;
     //选中背景

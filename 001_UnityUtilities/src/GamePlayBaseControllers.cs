@@ -5,7 +5,7 @@ using Language;
 using System.Collections.Generic;
 using DG.Tweening;
 
-public class GamePlayBaseControllers : BaseSceneController
+public partial class GamePlayBaseControllers : BaseSceneController
 {
 	//Deal  
 	public const float DealingIntervalTimeDefault = 0.04f;

@@ -3,8 +3,6 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Networking;
-using SimpleJSON;
 
 /// <summary>
 /// Double Double Bonus table. Award IDs 1 to 13 are 1-based; each ID maps to ModeBonuItem and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using UI;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System.Linq;

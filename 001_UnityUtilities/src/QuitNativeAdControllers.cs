@@ -1,7 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using UI;
-using ME;
 using System;
 
 /// <summary>

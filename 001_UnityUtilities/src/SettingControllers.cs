@@ -1,11 +1,8 @@
 using UnityEngine;
 using DG.Tweening;
-using Services.Social;
-using UI;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
-using ME;
 using System.Text;
 /// <summary>
 ///  setting controller.

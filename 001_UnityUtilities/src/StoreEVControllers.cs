@@ -1,9 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
-using UI;
-using Services.Social;
 using UnityEngine.UI;
-using UnityEngine.UI.Windows;
 
 /// <summary>
 /// Store EV controllers.

@@ -1,9 +1,6 @@
-using Spine.Unity;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using DG.Tweening;
-using Soul;
 
 public class TipNewbieGuide3Controllers : BaseSceneController
 {
