@@ -53,7 +53,6 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         public static IReadOnlyList<GameObject> Roots => roots;
         public static void KeyDown(KeyCode key) => Input.next.Add(key);
-        public static Transform Find(string path) => Path(null, path, false);
         public static void Broadcast(string message, params object[] args)
         {
             foreach (var m in live.ToList()) if (m.awake && !m.destroyed && m.isActiveAndEnabled) Send(m, message, args);
@@ -257,7 +256,7 @@ namespace UnityEngine
         internal static IEnumerable<Object> Live() => roots.ToList().SelectMany(Tree).Where(g => g.activeInHierarchy)
             .SelectMany(g => g.comps.Where(c => !c.destroyed).Cast<Object>().Prepend(g));
 
-        internal static Transform Path(Transform from, string path, bool create)
+        internal static Transform Path(Transform from, string path, bool create = true)
         {
             var t = from;
             foreach (var part in path.Split('/'))

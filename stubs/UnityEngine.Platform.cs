@@ -157,6 +157,7 @@ namespace UnityEngine
                 uri.Host = hp[0];
                 if (hp.Length > 1) uri.Port = int.Parse(hp[1]);
                 var req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri.Uri);
+                req.Headers.Host = new Uri(url).Authority;
                 if (postData != null) req.Content = new ByteArrayContent(postData);
                 foreach (var h in headers ?? new Dictionary<string, string>())
                     if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value)) req.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
