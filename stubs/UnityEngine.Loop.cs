@@ -99,7 +99,7 @@ namespace UnityEngine
 
         static void Each(string message)
         {
-            foreach (var m in live.ToList()) if (m.started && !m.destroyed && m.isActiveAndEnabled) Send(m, message);
+            foreach (var m in live.ToList()) if (Method(m.GetType(), message, 0) != null && m.started && !m.destroyed && m.isActiveAndEnabled) Send(m, message);
         }
 
         internal static MethodInfo Method(Type type, string name, int argc)
@@ -167,7 +167,7 @@ namespace UnityEngine
             return c;
         }
 
-        static bool Own(Type t) => t.Assembly != typeof(PlayerLoop).Assembly;
+        static bool Own(Type t) => t.Assembly != typeof(PlayerLoop).Assembly && !t.Assembly.FullName.StartsWith("System");
         static bool IsObj(Type t) => typeof(Object).IsAssignableFrom(t);
         static Type Elem(Type t) => t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
 
@@ -397,6 +397,13 @@ namespace UnityEngine
         static object Remap(object v, Dictionary<object, object> map)
         {
             if (v is Object o) return map.TryGetValue(o, out var n) ? n : v;
+            var vt = v?.GetType();
+            if (vt != null && vt.IsClass && Own(vt) && vt.IsDefined(typeof(SerializableAttribute)))
+            {
+                var d = Activator.CreateInstance(vt, true);
+                foreach (var f in Fields(vt)) f.SetValue(d, Remap(f.GetValue(v), map));
+                return d;
+            }
             if (!(v is IList l) || v.GetType().IsArray == false && Elem(v.GetType()) == null) return v;
             var c = v is Array a ? (IList)a.Clone() : (IList)Activator.CreateInstance(v.GetType());
             for (int i = 0; i < l.Count; i++) if (c.IsFixedSize) c[i] = Remap(l[i], map); else c.Add(Remap(l[i], map));
