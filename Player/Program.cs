@@ -112,7 +112,7 @@ public static class Program
     // Pointer down, three frames held, then up and click, each sent where the event system would: the nearest handler upwards.
     static void Tap(GameObject go)
     {
-        var e = new PointerEventData { pointerPress = go };
+        var e = new PointerEventData();
         Send<IPointerDownHandler>(go, h => h.OnPointerDown(e));
         Run(3);
         Send<IPointerUpHandler>(go, h => h.OnPointerUp(e));

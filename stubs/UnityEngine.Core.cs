@@ -24,10 +24,8 @@ namespace UnityEngine
         internal Object Copy() => (Object)MemberwiseClone();
         public static void Destroy(Object obj) => PlayerLoop.Destroy(obj, 0);
         public static void Destroy(Object obj, float t) => PlayerLoop.Destroy(obj, t);
-        public static void DontDestroyOnLoad(Object target) => PlayerLoop.keep.Add(target);
         public static T Instantiate<T>(T original) where T : Object => (T)PlayerLoop.Clone(original);
         public static T[] FindObjectsOfType<T>() where T : Object => PlayerLoop.Live().OfType<T>().ToArray();
-        public static T FindObjectOfType<T>() where T : Object => PlayerLoop.Live().OfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
@@ -96,15 +94,11 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awake, started;
-        public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartRoutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = PlayerLoop.Method(GetType(), methodName, -1);
-            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
+            return PlayerLoop.StartRoutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
         }
-        public void StopAllCoroutines() { foreach (var c in PlayerLoop.routines) if (c.owner == this) c.done = true; }
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class ScriptableObject : Object
@@ -112,7 +106,7 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
     }
 
-    // World position ignores rotation: nothing is drawn, only offsets and scales are kept.
+    // World position ignores rotation (nothing is drawn): parents' offsets and scales only.
     public class Transform : Component, IEnumerable
     {
         internal Transform up;
@@ -120,7 +114,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 localEulerAngles { get; set; }
-        public Vector3 eulerAngles { get => up is null ? localEulerAngles : up.eulerAngles + localEulerAngles; set => localEulerAngles = up is null ? value : value - up.eulerAngles; }
         public Vector3 lossyScale => up is null ? localScale : Vector3.Scale(up.lossyScale, localScale);
         public Vector3 position
         {
@@ -133,7 +126,6 @@ namespace UnityEngine
             }
         }
         public Transform parent { get => up; set => SetParent(value); }
-        public Transform root => up is null ? this : up.root;
         public int childCount => kids.Count;
         public Transform GetChild(int index) => kids[index];
         public Transform Find(string n) => PlayerLoop.Path(this, n, true);
@@ -166,7 +158,7 @@ namespace UnityEngine
         {
             Vector3 d = worldPosition - position;
             float deg = 180 / Mathf.PI;
-            eulerAngles = new Vector3(-(float)Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * deg, (float)Math.Atan2(d.x, d.z) * deg, 0);
+            localEulerAngles = new Vector3(-(float)Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * deg, (float)Math.Atan2(d.x, d.z) * deg, 0);
         }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
@@ -182,7 +174,6 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -59,7 +59,6 @@ namespace UnityEngine
         }
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
-        internal static readonly HashSet<Object> keep = new HashSet<Object>(ReferenceEqualityComparer.Instance);
         internal static GameObject pending;
         internal static readonly List<MonoBehaviour> live = new List<MonoBehaviour>(), toStart = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -126,7 +125,7 @@ namespace UnityEngine
         // Rule 1: the scene is a root named after it holding its controller, found by name.
         static void Load(string name, bool single)
         {
-            if (single) foreach (var r in roots.ToList()) if (!keep.Contains(r)) Kill(r);
+            if (single) foreach (var r in roots.ToList()) Kill(r);
             var t = FindType(name + "Controllers") ?? FindType(name);
             var go = new GameObject(name);
             if (t == null) Debug.LogError("Scene '" + name + "' couldn't be loaded: no controller");

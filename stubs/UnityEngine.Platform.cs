@@ -62,7 +62,6 @@ namespace UnityEngine
         public static string deviceModel => "PC";
         public static DeviceType deviceType => DeviceType.Desktop;
         public static string operatingSystem => Environment.OSVersion.ToString();
-        public static string deviceUniqueIdentifier => Environment.MachineName;
     }
 
     // A real key/value store, saved as XML in Application.persistentDataPath.
@@ -77,10 +76,7 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => S.TryGetValue(key, out var v) ? v : defaultValue;
         public static void SetString(string key, string value) { S[key] = value; Save(); }
-        public static int GetInt(string key, int defaultValue = 0) => int.TryParse(GetString(key, null), out var v) ? v : defaultValue;
-        public static void SetInt(string key, int value) => SetString(key, value.ToString());
         public static void DeleteKey(string key) { S.Remove(key); Save(); }
-        public static void DeleteAll() { S.Clear(); Save(); }
         public static void Save() =>
             new XDocument(new XElement("prefs", S.Select(p => new XElement("pref", new XAttribute("key", p.Key), p.Value)))).Save(FilePath);
     }
@@ -100,7 +96,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         internal void Size(int w, int h) { width = w; height = h; }
     }
-    public class AudioClip : Object { public float length => 1; }
+    public class AudioClip : Object { }
 
     // TextAssets come from Resources/ beside the program (any extension); other assets are blank placeholders.
     public static class Resources
@@ -131,17 +127,11 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly System.Threading.Tasks.Task task;
         byte[] body;
-        public string url { get; }
         public string error { get; private set; }
-        public bool isDone => task.IsCompleted;
-        public byte[] bytes => body;
         public string text => body == null ? "" : Encoding.UTF8.GetString(body);
         public override bool keepWaiting { get { task.Wait(); return false; } }
-        public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             task = Send(url, postData, headers);
         }
 
@@ -170,7 +160,6 @@ namespace UnityEngine
 
         public void LoadImageIntoTexture(Texture2D tex) => tex.Size(8, 8);
         public void Dispose() { }
-        public static string EscapeURL(string s) => EscapeURL(s, Encoding.UTF8);
         public static string EscapeURL(string s, Encoding e) =>
             string.Concat(e.GetBytes(s).Select(b => char.IsAsciiLetterOrDigit((char)b) || "-_.".IndexOf((char)b) >= 0 ? ((char)b).ToString() : b == ' ' ? "+" : "%" + b.ToString("x2")));
     }
@@ -180,21 +169,16 @@ namespace UnityEngine
     {
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
     }
 
-    // Plays nothing: a one-shot or clip "plays" for its length on the frame clock.
+    // Plays nothing: a clip counts as playing from Play until Stop.
     public class AudioSource : Behaviour
     {
-        float end;
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
-        public bool loop { get; set; }
-        public float volume { get; set; } = 1;
-        public bool isPlaying => end > Time.unscaledTime;
-        public void Play() => end = clip == null ? 0 : loop ? float.MaxValue : Time.unscaledTime + clip.length;
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = clip != null;
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
-        public void PlayOneShot(AudioClip clip) { }
-        public void Stop() => end = 0;
+        public void Stop() => isPlaying = false;
     }
 }
