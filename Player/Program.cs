@@ -33,6 +33,7 @@ public static class Program
             var w = line.Split(' ', 2);
             if (w[0] == "quit") break;
             Try(() => Command(w[0], w.Length > 1 ? w[1].Trim() : ""));
+            if (w[0] is "call" or "tap" or "set" or "back") Run(Settle);
         }
         PlayerLoop.Broadcast("OnApplicationPause", true);
         PlayerLoop.Broadcast("OnApplicationQuit");
@@ -48,12 +49,11 @@ public static class Program
             case "tap": Tap(Go(a[0])); break;
             case "set": Set(Go(a[0]), a[1], string.Join(" ", a.Skip(2))); break;
             case "back": PlayerLoop.KeyDown(KeyCode.Escape); break;
-            case "wait": Run((int)Math.Round(double.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture) * 60)); return;
-            case "show": foreach (var g in Under(rest)) Show(g.transform, Name(g.transform)); return;
-            case "tree": foreach (var g in Under(rest)) Tree(g.transform, 0); return;
-            default: Console.Error.WriteLine("Player: unknown command " + cmd); return;
+            case "wait": Run((int)Math.Round(double.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture) * 60)); break;
+            case "show": foreach (var g in Under(rest)) Show(g.transform, Name(g.transform)); break;
+            case "tree": foreach (var g in Under(rest)) Tree(g.transform, 0); break;
+            default: Console.Error.WriteLine("Player: unknown command " + cmd); break;
         }
-        Run(Settle);
     }
 
     static void Run(int frames)
