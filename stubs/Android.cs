@@ -9,7 +9,8 @@ namespace UnityEngine
     {
         readonly string name;
 
-        public AndroidJavaObject(string className, params object[] args) { name = className; Log("new", args); }
+        public AndroidJavaObject(string className, params object[] args) : this(className) { Log("new", args); }
+        internal AndroidJavaObject(string javaName) { name = javaName; }
 
         void Log(string member, object[] args)
         {
@@ -35,6 +36,6 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className) { }
+        public AndroidJavaClass(string className) : base(className, new object[0]) { }
     }
 }
