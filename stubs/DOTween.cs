@@ -22,7 +22,7 @@ namespace DG.Tweening
         internal void Finish()
         {
             dead = true;
-            if (onComplete != null) onComplete();
+            try { onComplete?.Invoke(); } catch (Exception e) { Debug.LogException(e); }
         }
     }
 

@@ -63,7 +63,7 @@ internal static class StandInClock
         {
             if (Time.frameCount == frame || (seconds -= Time.unscaledDeltaTime) > 1e-4f) return;
             PlayerLoop.Tick -= h;
-            a();
+            try { a(); } catch (Exception e) { Debug.LogException(e); }
         };
         PlayerLoop.Tick += h;
     }
