@@ -417,3 +417,201 @@ using System.Collections.Generic;
 		[XmlElement]
 		public int BuyCount;
 	}
+
+/// <summary>
+/// The game config, read once from Resources/ConfigSetting.xml, and its look-ups.
+/// </summary>
+public static class ConfigSettingModel
+{
+	private static ConfigSetting instance;
+
+	public static ConfigSetting Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				instance = (ConfigSetting)SerializerHelper.Deserialize(typeof(ConfigSetting), UnityEngine.Resources.Load<UnityEngine.TextAsset>("ConfigSetting").text);
+			}
+			return instance;
+		}
+	}
+
+	/// <summary>
+	/// Nothing changes the config at run time and no newer version is ever fetched
+	/// (UserModel.ConfigSettingVersionID stays empty), so there is nothing to save.
+	/// </summary>
+	public static void Save()
+	{
+	}
+
+	/// <summary>
+	/// The modes of the 1-coin column (Modes Id 0), in tile order.
+	/// </summary>
+	public static List<Mode> ModesDefaultOrderByIndex()
+	{
+		List<Mode> modes = new List<Mode>(ModesGet(0));
+		modes.Sort((a, b) => a.Index.CompareTo(b.Index));
+		return modes;
+	}
+
+	/// <summary>
+	/// betBaseIndex 0..4 is the column of a 1..5-coin bet; its amounts pay the whole bet.
+	/// </summary>
+	public static Mode ModeGetByBetBaseId(int betBaseIndex, int modeId)
+	{
+		return ModesGet(betBaseIndex).Find(m => m.Id == modeId);
+	}
+
+	public static Mode ModeGetByUnLockLevel(int level)
+	{
+		return ModesGet(0).Find(m => m.UnLockLevel == level);
+	}
+
+	private static List<Mode> ModesGet(int id)
+	{
+		return Instance.Modes.Find(m => m.Id == id).Mode;
+	}
+
+	/// <summary>
+	/// Experience needed to leave a level; past the table each level needs NeedExpAdd more than
+	/// the one before.
+	/// </summary>
+	public static int NextLevelExpNeed(int level)
+	{
+		Level last = null;
+		foreach (Level item in Instance.Levels.Level)
+		{
+			if (item.Index == level)
+			{
+				return item.NeedExp;
+			}
+			if (last == null || item.Index > last.Index)
+			{
+				last = item;
+			}
+		}
+		return last.NeedExp + Instance.Levels.NeedExpAdd * (level - last.Index);
+	}
+
+	public static StoreItem StoreItemById(string id)
+	{
+		return Instance.Store.StoreItem.Find(s => s.Id == id);
+	}
+
+	public static StoreItem StoreEVItemById(string id)
+	{
+		return Instance.StoreEV.StoreItem.Find(s => s.Id == id);
+	}
+
+	public static int StoreCompareByIndex(StoreItem a, StoreItem b)
+	{
+		return a.Index.CompareTo(b.Index);
+	}
+
+	public static int AchievementCompareByIndex(AchievementItem a, AchievementItem b)
+	{
+		return a.Index.CompareTo(b.Index);
+	}
+
+	public static AchievementItem AchievementItemGetById(string id)
+	{
+		return Instance.Achievement.AchievementItem.Find(a => a.Id == id);
+	}
+
+	/// <summary>
+	/// Energy for one hand: the Amount of the highest FavoEnergyAdd whose Bet the bet reaches
+	/// (0 below all), at most MaxAddAmount.
+	/// </summary>
+	public static int FavoEnergyGet(long chipBet)
+	{
+		FavoEnergyAdd best = null;
+		foreach (FavoEnergyAdd add in Instance.FavoEnergy.FavoEnergyAdd)
+		{
+			if (chipBet >= add.Bet && (best == null || add.Bet > best.Bet))
+			{
+				best = add;
+			}
+		}
+		return best == null ? 0 : Math.Min(best.Amount, Instance.FavoEnergy.MaxAddAmount);
+	}
+
+	public static Favo FavoGet(int group, int id)
+	{
+		return Instance.Favos.Favo.Find(f => f.Group == group && f.Id == id);
+	}
+
+	public static Favo FavoRandomResult()
+	{
+		return RandomByProp(Instance.Favos.Favo, f => f.Prop);
+	}
+
+	public static FavoRewardItem FavoRewardRandomResult()
+	{
+		return RandomByProp(Instance.FavoReward.FavoRewardItem, f => f.Prop);
+	}
+
+	public static FavoNotRewardItem FavoNotRewardRandomResult()
+	{
+		return RandomByProp(Instance.FavoNotReward.FavoNotRewardItem, f => f.Prop);
+	}
+
+	/// <summary>
+	/// Picks one item with a chance of its Prop over the sum of all Props.
+	/// </summary>
+	private static T RandomByProp<T>(List<T> items, Func<T, int> prop)
+	{
+		int total = 0;
+		foreach (T item in items)
+		{
+			total += prop(item);
+		}
+		int pick = UnityEngine.Random.Range(0, total);
+		foreach (T item in items)
+		{
+			pick -= prop(item);
+			if (pick < 0)
+			{
+				return item;
+			}
+		}
+		return default(T);
+	}
+}
+
+/// <summary>
+/// The offers, read once from Resources/OfferConfig.xml.
+/// </summary>
+public static class OfferConfigModel
+{
+	private static OfferConfig instance;
+
+	private static OfferConfig Instance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				instance = (OfferConfig)SerializerHelper.Deserialize(typeof(OfferConfig), UnityEngine.Resources.Load<UnityEngine.TextAsset>("OfferConfig").text);
+			}
+			return instance;
+		}
+	}
+
+	public static FirstItem FirstItemGet()
+	{
+		return Instance.OfferFirst.FirstItem[0];
+	}
+
+	public static LimitItem LimitItemGet()
+	{
+		return Instance.OfferLimit.LimitItem[0];
+	}
+
+	/// <summary>
+	/// The offers are read-only, as the config is: nothing to save.
+	/// </summary>
+	public static void Save()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+public enum Suit
+{
+    Spades,
+    Hearts,
+    Diamonds,
+    Clubs,
+    RedJoker,
+    BlackJoker
+}

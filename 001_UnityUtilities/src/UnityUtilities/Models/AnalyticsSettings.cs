@@ -1,0 +1,6 @@
+namespace UnityUtilities.Models
+{
+    public class AnalyticsSettings
+    {
+    }
+}
