@@ -15,13 +15,13 @@ public class FrameImage : MonoBehaviour
     //每帧时间
     private float FrameTime = 0.05f;
 
-    private Image CurImage;
     private int Index;
     private float FrameTimeLeft;
 
-    void Awake()
+    // Looked up on use: the frame may be set before the object was first active.
+    private Image CurImage
     {
-        CurImage = GetComponent<Image>();
+        get { return GetComponent<Image>(); }
     }
 
     public void Intial(List<Sprite> frames)
