@@ -10,18 +10,20 @@ public class PurchaseTests
     [Fact]
     public void StoreDeclinesPurchaseUntilTestCompletesIt()
     {
-        IAPManager.Initialize(new IAPSettings { Products = new[] { new MarketProduct { Id = "chips", GooglePlayProductId = "gp.chips", Type = ProductType.Consumable } } });
+        // The game's own id, so the test holds whichever caller initialised the store first.
+        const string id = "com.velsanor.videopoker.chips.10000";
+        IAPManager.Initialize(new IAPSettings { Products = new[] { new MarketProduct { Id = id, GooglePlayProductId = id, Type = ProductType.Consumable } } });
         PlayerLoop.RunFrame();
         PurchaseFailureReason? failed = null;
         PurchaseEventArgs done = null;
         IAPManager.Instance.OnPurchaseFailed += (p, r) => failed = r;
         IAPManager.Instance.OnProcessPurchase += e => done = e;
-        IAPManager.Instance.Purchase("chips", string.Empty);
+        IAPManager.Instance.Purchase(id, string.Empty);
         PlayerLoop.RunFrame();
         Assert.Equal(PurchaseFailureReason.PaymentDeclined, failed);
         Assert.Null(done);
-        StandInStore.ProcessPurchase("chips", "GPA.1");
-        Assert.Equal("gp.chips", done.purchasedProduct.definition.storeSpecificId);
+        StandInStore.ProcessPurchase(id, "GPA.1");
+        Assert.Equal(id, done.purchasedProduct.definition.id);
         Assert.Equal("GPA.1", done.purchasedProduct.transactionID);
     }
 
