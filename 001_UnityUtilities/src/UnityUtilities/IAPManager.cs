@@ -11,7 +11,6 @@ namespace UnityUtilities
     public class IAPManager : IStoreListener
     {
         private static bool _initialized = false;
-        private IAPSettings _settings;
         private IStoreController _controller;
 
         public event Action<PurchaseEventArgs> OnProcessPurchase;
@@ -35,7 +34,7 @@ namespace UnityUtilities
                 return;
             }
             _initialized = true;
-            Instance = new IAPManager { _settings = settings };
+            Instance = new IAPManager();
             var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
             foreach (var product in settings.Products)
             {
@@ -54,7 +53,6 @@ namespace UnityUtilities
         {
             if (_controller == null)
             {
-                Debugger.Debug("IAP purchasing disabled: " + productId);
                 if (OnPurchasingDisabled != null)
                 {
                     OnPurchasingDisabled();
@@ -66,13 +64,12 @@ namespace UnityUtilities
 
         public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
         {
-            Debugger.Debug("IAP initialized, sandbox " + _settings.SandboxEnabled);
             _controller = controller;
         }
 
+        // Purchases stay disabled.
         public void OnInitializeFailed(InitializationFailureReason error)
         {
-            Debugger.Debug("IAP initialize failed: " + error);
         }
 
         public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
@@ -86,7 +83,6 @@ namespace UnityUtilities
 
         void IStoreListener.OnPurchaseFailed(Product product, PurchaseFailureReason reason)
         {
-            Debugger.Debug("IAP purchase failed: " + product.definition.id + " " + reason);
             if (OnPurchaseFailed != null)
             {
                 OnPurchaseFailed(product, reason);
