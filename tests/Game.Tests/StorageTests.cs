@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -9,19 +10,19 @@ public class StorageTests
     public void SavedModelSurvivesAReload()
     {
         string root = "t" + Guid.NewGuid().ToString("N");
-        FavoModel saved = new FavoModel();
-        saved.Intial();
-        saved.FavoEnergy = 7;
-        saved.FavoCollectAdd(3, 16);
+        DateTime time = DateTime.Now;
+        FavoGroupCollect saved = new FavoGroupCollect { Group = 3, IsReward = true, FavoCollect = new List<FavoCollect>() };
+        saved.FavoCollect.Add(new FavoCollect { Id = 16, Count = 2, UnLockTime = time });
+        saved.FavoCollect.Add(new FavoCollect { Id = 17 });
         Storage storage = new Storage(root);
-        storage.Set("__FavoModel", saved);
+        storage.Set("__Favo", saved);
         storage.Save();
-        Assert.DoesNotContain("FavoEnergy", PlayerPrefs.GetString(Path.Combine(root, "__FavoModel")));
+        Assert.DoesNotContain("FavoCollect", PlayerPrefs.GetString(Path.Combine(root, "__Favo")));
 
-        FavoModel loaded = new Storage(root).Get<FavoModel>("__FavoModel");
-        FavoCollect card = loaded.FavoGroupCollectGet(3).FavoCollect[0];
-        Assert.Equal(7, loaded.FavoEnergy);
-        Assert.Equal(1, card.Count);
-        Assert.Equal(saved.FavoGroupCollectGet(3).FavoCollect[0].UnLockTime, card.UnLockTime);
+        FavoGroupCollect loaded = new Storage(root).Get<FavoGroupCollect>("__Favo");
+        Assert.True(loaded.IsReward);
+        Assert.Equal(1, loaded.CompleteCount);
+        Assert.Equal(2, loaded.FavoCollect[0].Count);
+        Assert.Equal(time, loaded.FavoCollect[0].UnLockTime);
     }
 }
