@@ -694,14 +694,14 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 			} else if (CardStatisticsKeep.Count == 2 && CardStatisticsKeep[0].Count == 1 && CardStatisticsKeep[1].Count == 1) {
 				#region Two single cards kept
 				result = 2;
-				for (int i = 0; i < CardDraw.Count; i++) {
+				for (int i = 0; i < CardStatisticsDraw.Count; i++) {
 					if (result == 0) {
 						break;
 					}
-					if (CardDraw[i].Value == CardStatisticsKeep[0].Value) {
+					if (CardStatisticsDraw[i].Value == CardStatisticsKeep[0].Value) {
 						result--;
 						continue;
-					} else if (CardDraw[i].Value == CardStatisticsKeep[1].Value) {
+					} else if (CardStatisticsDraw[i].Value == CardStatisticsKeep[1].Value) {
 						result--;
 						continue;
 					}
@@ -818,7 +818,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 				if (CardStatisticsDraw.Count == 1 && CardStatisticsDraw[0].Count == 3) {
 					p1 = 0;
 				} else if (CardStatisticsDraw.Count == 2 && CardStatisticsDraw[0].Count == 2 && CardStatisticsDraw[1].Count == 1) {
-					if (CardStatisticsDraw[0].Value == CardStatisticsKeep[0].Value && CardStatisticsDraw[1].Value != CardStatisticsKeep[0].Value) {
+					if (CardStatisticsDraw[0].Value != CardStatisticsKeep[0].Value && CardStatisticsDraw[1].Value != CardStatisticsKeep[0].Value) {
 						p1 = 2 * 2;
 					} else if (CardStatisticsDraw[0].Value != CardStatisticsKeep[0].Value && CardStatisticsDraw[1].Value == CardStatisticsKeep[0].Value) {
 						p1 = 1;
@@ -972,40 +972,40 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 				if (CardDraw[0].Value == CardStatisticsKeep[0].Value) {
 					f1 = 0;
 				} else {
-					f1 = Combination(4 - e2, 2) / e2;
+					f1 = Combination(4 - e2, 2) * 2 / e2;
 				}
 			}
 			if (e3 >= 3) {
 				f2 = 0;
 			} else {
-				if (CardDraw[0].Value == CardStatisticsKeep[0].Value) {
+				if (CardDraw[1].Value == CardStatisticsKeep[0].Value) {
 					f2 = 0;
 				} else {
-					f2 = Combination(4 - e3, 2) / e3;
+					f2 = Combination(4 - e3, 2) * 2 / e3;
 				}
 			}
 			if (e4 >= 3) {
 				f3 = 0;
 			} else {
-				if (CardDraw[0].Value == CardStatisticsKeep[0].Value) {
+				if (CardDraw[2].Value == CardStatisticsKeep[0].Value) {
 					f3 = 0;
 				} else {
-					f3 = Combination(4 - e4, 2) / e4;
+					f3 = Combination(4 - e4, 2) * 2 / e4;
 				}
 			}
 			if (g0 >= 3) {
 				f4 = 0;
 			} else {
-				if (CardDraw[0].Value == CardStatisticsKeep[0].Value) {
+				if (CardDraw[3].Value == CardStatisticsKeep[0].Value) {
 					f4 = 0;
 				} else {
-					f4 = Combination(4 - g0, 2) / g0;
+					f4 = Combination(4 - g0, 2) * 2 / g0;
 				}
 			}
 			if (e1 > 1) {
 				res_1 = 0;
 			} else {
-				res_1 = res_2 * (r1 + f1 + f2 + f3 + f4);
+				res_1 = res_2 * (r1 + (f1 + f2 + f3 + f4) / 2);
 			}
 			int res_3 = 0;
 
@@ -1037,7 +1037,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 			if (CardStatisticsDraw.Count == 2 && CardStatisticsDraw[0].Count == 4 && CardStatisticsDraw[1].Count == 1) {
 				result = 2838;
 			} else if (CardStatisticsDraw.Count == 2 && CardStatisticsDraw[0].Count == 3 && CardStatisticsDraw[1].Count == 2) {
-				result = 2772;
+				result = 2684;
 			} else if (CardStatisticsDraw.Count == 3 && CardStatisticsDraw[0].Count == 3 && CardStatisticsDraw[1].Count == 1 && CardStatisticsDraw[2].Count == 1) {
 				result = 2526;
 			} else if (CardStatisticsDraw.Count == 3 && CardStatisticsDraw[0].Count == 2 && CardStatisticsDraw[1].Count == 2 && CardStatisticsDraw[2].Count == 1) {

@@ -219,13 +219,11 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                         }
                     }
                     if (bPossibleEixst == true) {
-                        // One missing rank gives 4 cards per fitting pattern. Discarded copies of
-                        // that rank are not taken off here.
-                        test += 4;
+                        // One missing rank gives 4 cards per fitting pattern, less the discarded
+                        // card when it is of that rank.
+                        test += CardDrawString[0] == CardStringPossble ? 3 : 4;
                     }
                 }
-                // Taken from DrawEV_0 as well as from drawEV. Both are read at fixed indexes.
-                test -= EVManagerBe.DrawEV_0.AwardTypeCount[5];
                 test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
                 test -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
@@ -634,6 +632,110 @@ public partial class GamePlayBaseControllers : BaseSceneController {
             // instead.
             test -= drawEV.AwardTypeCount[FullHouseID - 1];
 
+        }
+        return test;
+    }
+    public virtual int TwoPair_EV(DrawEV drawEV) {
+        int test = 0;
+        for (int p = 1; p <= 13; p++) {
+            for (int q = p + 1; q <= 13; q++) {
+                for (int k = 1; k <= 13; k++) {
+                    if (k != p && k != q) {
+                        int[] final = new int[13];
+                        final[p - 1] = 2;
+                        final[q - 1] = 2;
+                        final[k - 1] = 1;
+                        test += EVFinalCount(final);
+                    }
+                }
+            }
+        }
+        return test;
+    }
+    public virtual int JacksOrBetter_EV(DrawEV drawEV) {
+        return OnePairCount(11);
+    }
+    public virtual int TensOrBetter_EV(DrawEV drawEV) {
+        return OnePairCount(10);
+    }
+    public virtual int FourOfKindA_EV(DrawEV drawEV) {
+        return FourOfKindCount(1, 1, 1, 13);
+    }
+    public virtual int FourOfKind234_EV(DrawEV drawEV) {
+        return FourOfKindCount(2, 4, 1, 13);
+    }
+    public virtual int FourOfKind5ToK_EV(DrawEV drawEV) {
+        return FourOfKindCount(5, 13, 1, 13);
+    }
+    public virtual int FourOfKindAand2To4_EV(DrawEV drawEV) {
+        return FourOfKindCount(1, 1, 2, 4);
+    }
+    public virtual int FourOfKind2To4andATo4_EV(DrawEV drawEV) {
+        return FourOfKindCount(2, 4, 1, 4);
+    }
+    public virtual int FourOfKindAand5ToK_EV(DrawEV drawEV) {
+        return FourOfKindCount(1, 1, 5, 13);
+    }
+    public virtual int FourOfKind2To4and5ToK_EV(DrawEV drawEV) {
+        return FourOfKindCount(2, 4, 5, 13);
+    }
+    // Four cards of a value in low..high and a kicker in kickerLow..kickerHigh.
+    int FourOfKindCount(int low, int high, int kickerLow, int kickerHigh) {
+        int test = 0;
+        for (int v = low; v <= high; v++) {
+            for (int k = kickerLow; k <= kickerHigh; k++) {
+                if (k != v) {
+                    int[] final = new int[13];
+                    final[v - 1] = 4;
+                    final[k - 1] = 1;
+                    test += EVFinalCount(final);
+                }
+            }
+        }
+        return test;
+    }
+    // One pair of aces or of low..K, and three single cards of other values.
+    int OnePairCount(int low) {
+        int test = 0;
+        for (int p = 1; p <= 13; p++) {
+            if (p != 1 && p < low) {
+                continue;
+            }
+            for (int a = 1; a <= 13; a++) {
+                for (int b = a + 1; b <= 13; b++) {
+                    for (int c = b + 1; c <= 13; c++) {
+                        if (a != p && b != p && c != p) {
+                            int[] final = new int[13];
+                            final[p - 1] = 2;
+                            final[a - 1] = 1;
+                            final[b - 1] = 1;
+                            final[c - 1] = 1;
+                            test += EVFinalCount(final);
+                        }
+                    }
+                }
+            }
+        }
+        return test;
+    }
+    // Draws ending with final[v - 1] cards of each value v, so with exactly this hand shape and
+    // no higher hand: per value, the unseen cards of it choose the ones still to come.
+    int EVFinalCount(int[] final) {
+        int test = 1;
+        for (int v = 1; v <= 13 && test > 0; v++) {
+            int keep = 0;
+            int all = 0;
+            for (int i = 0; i < CardStatisticsKeep.Count; i++) {
+                if (CardStatisticsKeep[i].Value == v) {
+                    keep = CardStatisticsKeep[i].Count;
+                }
+            }
+            for (int i = 0; i < CardStatisticsAll.Count; i++) {
+                if (CardStatisticsAll[i].Value == v) {
+                    all = CardStatisticsAll[i].Count;
+                }
+            }
+            test = final[v - 1] < keep ? 0 : test * Combination(4 - all, final[v - 1] - keep);
         }
         return test;
     }
