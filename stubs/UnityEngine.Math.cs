@@ -1,4 +1,4 @@
-// Stands in for Unity's value types and maths: Vector2/3, Color, Rect, Quaternion, Mathf, Random.
+// Stands in for Unity's value types and maths: Vector2/3, Color, Rect, Resolution, Mathf, Random.
 using System;
 
 namespace UnityEngine
