@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
+[RequireComponent(typeof(Card_Press))]
 public class CardBe : MonoBehaviour
 {
     public const float ToTarTimeDefault = 0.2f;
