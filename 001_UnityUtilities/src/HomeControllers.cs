@@ -32,6 +32,7 @@ public class HomeControllers : BaseSceneController {
     public Text BallonBonusAmountTex;
 
     public AchievementBe CurAchievementBe;
+    public BonusBe CurBonusBe;
 
     public static HomeControllers Instance = null;
 
