@@ -1,0 +1,36 @@
+using Xunit;
+
+[Collection("Models")]
+public class LevelAchievementTests
+{
+    [Fact]
+    public void FiveVideosCompleteATierThatHomeBadgesAndTheAchievementScreenPaysOnce()
+    {
+        var player = new PlayerRun();
+        var lines = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 5; i++)
+        {
+            lines.AddRange(new[] { "call Home OnFreeChipsBtnClick", "wait 8", "call TipGetChips OnBackKeyPressed" });
+        }
+        const string row = "Achievement/CurAchievementItemManageBe/ContentRectTransform/ItemGo(Clone)#2";
+        lines.AddRange(new[] { "show Home", "call Home OnAchievementBtnClick", "call " + row + " AwardGet", "wait 2", "call " + row + " AwardGet", "wait 2", "show" });
+        string first = player.Run(lines.ToArray());
+        Assert.Contains("Home/AchievementTex: 1", first);
+        Assert.Contains(row + "/DesTex: Watch 50 videos", first);
+        Assert.Contains("Home/AchievementTex: 0", first);
+        Assert.Contains("Home/curChipStepBe/CurText: 28,500", player.Run("show Home/curChipStepBe"));
+    }
+
+    [Fact]
+    public void BadgeCountsEachAchievementOnceAndSkipsUnlock()
+    {
+        AchievementModel model = new AchievementModel();
+        model.Intial();
+        model.AchievementCompleteGetById("1").Goal1IsComplete = true;
+        model.AchievementCompleteGetById("1").Goal2IsComplete = true;
+        model.AchievementCompleteGetById("6").Goal1IsComplete = true;
+        model.AchievementCompleteGetById("7").Goal1IsComplete = true;
+        model.AchievementCompleteGetById("7").Goal1IsReward = true;
+        Assert.Equal(1, model.AchievementRewardCount());
+    }
+}
