@@ -156,6 +156,7 @@ public class StoreItemBe : MonoBehaviour
         StoreEventControllers.CurLimitItem = null;
         StoreEventControllers.CurStoreItem = null;
         StoreEventControllers.CurStoreItemSpecial = null;
+        UserModel.Instance.ItemSpecialKey = string.Empty;
 
         // CurMarketProduct comes from Intial. It is bought by its Id, with an empty second
         // argument.
