@@ -28,7 +28,7 @@ public class InProcess
         for (int i = 0; i < n; i++) PlayerLoop.RunFrame();
     }
 
-    public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+    public static T Find<T>() where T : UnityEngine.Object => System.Linq.Enumerable.FirstOrDefault(UnityEngine.Object.FindObjectsOfType<T>());
 }
 
 [Collection("InProcess")]
