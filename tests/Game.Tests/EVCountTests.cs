@@ -22,7 +22,7 @@ public class EVCountTests
     }
 
     // Every hold of each hand: the count in each pay slot equals the number of draws that the
-    // game's own hand checks (EVDraw_0) put in that slot. Draws of 4 and 5 cards only for hand full.
+    // game's own hand checks (EVDraw_0) put in that slot. Holds drawing 4 or 5 cards: hand full only.
     [Theory]
     [InlineData("GamePlayJackOrBetterControllers", 1, 0)]
     [InlineData("GamePlayBallysAllAmericanControllers", 2, 3)]
@@ -73,7 +73,7 @@ public class EVCountTests
             foreach (DrawEV drawEV in EVManagerBe.DrawEVList)
             {
                 List<int> draw = drawEV.DrawIndex;
-                if (draw.Count == 0 || (draw.Count > 3 && h != full))
+                if (draw.Count > 3 && h != full)
                 {
                     continue;
                 }
