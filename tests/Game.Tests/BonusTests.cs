@@ -1,7 +1,6 @@
 using System;
 using Xunit;
 
-[Collection("Models")]
 public class BonusTests
 {
     [Fact]
@@ -16,32 +15,41 @@ public class BonusTests
         Assert.Contains("Home/curChipStepBe/CurNumberStep: 23,000", again);
         Assert.DoesNotContain("TipViewAd/", again);
     }
+}
 
+[Collection("InProcess")]
+public class BonusRuleTests
+{
     [Fact]
     public void TimedBonusPaysWhenDueThenWaitsTheInterval()
     {
-        new AeTrackerModel().Intial();
+        InProcess.Start();
         Bonus bonus = ConfigSettingModel.Instance.Common.Bonus;
-        UserModel user = new UserModel { ChipBonusTime = DateTime.MinValue };
+        UserModel user = UserModel.Instance;
+        long before = user.Chip;
+        user.ChipBonusTime = DateTime.MinValue;
         user.ChipBonusGet();
         user.ChipBonusGet();
-        Assert.Equal(bonus.Amount, user.Chip);
+        Assert.Equal(before + bonus.Amount, user.Chip);
         Assert.InRange(user.ChipBonusTimeSpan().TotalMinutes, bonus.Minute - 1, bonus.Minute);
     }
 
     [Fact]
     public void BankruptBonusRunsOutForTheDayAndRenewsTheNext()
     {
-        new AeTrackerModel().Intial();
+        InProcess.Start();
         BonusBroken broken = ConfigSettingModel.Instance.Common.BonusBroken;
-        UserModel user = new UserModel { ChipBonusBrokenTime = DateTime.Today, ChipBonusBrokenCount = broken.Count };
+        UserModel user = UserModel.Instance;
+        long before = user.Chip;
+        user.ChipBonusBrokenTime = DateTime.Today;
+        user.ChipBonusBrokenCount = broken.Count;
         for (int i = 0; i < broken.Count; i++)
         {
             Assert.True(user.ChipBonusBrokenEnable());
             user.ChipBonusBrokenGet();
         }
         Assert.False(user.ChipBonusBrokenEnable());
-        Assert.Equal(broken.Count * broken.Amount, user.Chip);
+        Assert.Equal(before + broken.Count * broken.Amount, user.Chip);
         user.ChipBonusBrokenTime = DateTime.Today.AddDays(-1);
         Assert.True(user.ChipBonusBrokenEnable());
         Assert.Equal(broken.Count, user.ChipBonusBrokenCount);

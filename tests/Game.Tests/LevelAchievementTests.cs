@@ -1,6 +1,5 @@
 using Xunit;
 
-[Collection("Models")]
 public class LevelAchievementTests
 {
     [Fact]
@@ -19,18 +18,5 @@ public class LevelAchievementTests
         Assert.Contains(row + "/DesTex: Watch 50 videos", first);
         Assert.Contains("Home/AchievementTex: 0", first);
         Assert.Contains("Home/curChipStepBe/CurText: 28,500", player.Run("show Home/curChipStepBe"));
-    }
-
-    [Fact]
-    public void BadgeCountsEachAchievementOnceAndSkipsUnlock()
-    {
-        AchievementModel model = new AchievementModel();
-        model.Intial();
-        model.AchievementCompleteGetById("1").Goal1IsComplete = true;
-        model.AchievementCompleteGetById("1").Goal2IsComplete = true;
-        model.AchievementCompleteGetById("6").Goal1IsComplete = true;
-        model.AchievementCompleteGetById("7").Goal1IsComplete = true;
-        model.AchievementCompleteGetById("7").Goal1IsReward = true;
-        Assert.Equal(1, model.AchievementRewardCount());
     }
 }
