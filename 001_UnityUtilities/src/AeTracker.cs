@@ -161,6 +161,7 @@ public class AeTracker : MonoBehaviour
         {
             _failedWaitTime = FailedWaitTimeInterval;
             AeTrackerModel.Instance.TrackingCmdList.Add(_currentTrackingCmd);
+            _currentTrackingCmd = null;
         }
     }
 

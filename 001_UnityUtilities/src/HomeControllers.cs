@@ -117,6 +117,7 @@ public class HomeControllers : BaseSceneController {
 
         // Subscribes before RefreshPayReissue so reissues reported by that call reach
         // OnPayReissue.
+        AeTracker.OnPayReissue -= OnPayReissue;
         AeTracker.OnPayReissue += OnPayReissue;
         AeTracker.RefreshPayReissue();
 
