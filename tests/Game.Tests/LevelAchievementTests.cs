@@ -4,15 +4,23 @@ using Xunit;
 public class LevelAchievementTests
 {
     [Fact]
-    public void FiveVideosCompleteATierThatHomeBadgesAndTheAchievementScreenPaysOnce()
+    public void AVideoTierPaysOnceThenHandsLevelUpWithTheUnlockHintAndCountTowardsAchievements()
     {
+        const string t = "GamePlayJackOrBetter/PlayMain/", list = "Achievement/CurAchievementItemManageBe/ContentRectTransform/ItemGo(Clone)";
+        var hand = new[] { "call " + t + "Bottom DealDraw", "wait 1", "call " + t + "Bottom DealDraw", "call " + t + "Bottom DealDraw", "wait 2", "show " + t + "Front/CurUnlockHintBe" };
         var player = new PlayerRun();
-        const string row = "Achievement/CurAchievementItemManageBe/ContentRectTransform/ItemGo(Clone)#2";
-        string first = player.Run(Enumerable.Repeat(new[] { "call Home OnFreeChipsBtnClick", "wait 4" }, 5).SelectMany(x => x)
-            .Concat(new[] { "show Home", "call Home OnAchievementBtnClick", "call " + row + " AwardGet", "wait 2", "call " + row + " AwardGet", "wait 2", "show" }).ToArray());
+        string first = player.Run(new[] { "call TipNewbieGuide1 Skip" }.Concat(Enumerable.Repeat(new[] { "call Home OnFreeChipsBtnClick", "wait 4" }, 5).SelectMany(x => x))
+            .Concat(new[] { "show Home", "call Home OnAchievementBtnClick", "call " + list + "#2 AwardGet", "wait 2", "call " + list + "#2 AwardGet", "wait 2", "show", "back",
+                "call Home/CurLevelItemManageBe/ContentRectTransform/ItemGo(Clone) StartPlay", "wait 2" })
+            .Concat(Enumerable.Repeat(hand, 18).SelectMany(x => x)).ToArray());
         Assert.Contains("Home/AchievementTex: 1", first);
-        Assert.Contains(row + "/DesTex: Watch 50 videos", first);
+        Assert.Contains(list + "#2/DesTex: Watch 50 videos", first);
         Assert.Contains("Home/AchievementTex: 0", first);
-        Assert.Contains("Home/curChipStepBe/CurText: 28,500", player.Run("show Home/curChipStepBe"));
+        Assert.Contains("Home/curChipStepBe/CurNumberStep: 28,500", first);
+        Assert.Contains(t + "Front/CurUnlockHintBe/ModeText: Bally's All American unlocked !", first);
+        string again = player.Run("call Home OnAchievementBtnClick", "show");
+        Assert.Contains("Home/curLevelBe/CurLevelText: 2", again);
+        Assert.Contains(list + "/CurAchievementProcessBe/ProcessTex: 18/100", again);
+        Assert.Contains(list + "#2/DesTex: Watch 50 videos", again);
     }
 }
