@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class BonusTests
@@ -14,6 +16,27 @@ public class BonusTests
         Assert.Contains("Home/CurBonusBe/curTimeLeftText: 0:29:", again);
         Assert.Contains("Home/curChipStepBe/CurNumberStep: 23,000", again);
         Assert.DoesNotContain("TipViewAd/", again);
+    }
+
+    [Fact]
+    public void ABrokePlayerIsToppedUpOnHomeAndHandsFillTheBalloonPaidThroughTheNativeAd()
+    {
+        const string t = "GamePlayJackOrBetter/PlayMain/", play = "call Home/CurLevelItemManageBe/ContentRectTransform/ItemGo(Clone) StartPlay";
+        var hand = new[] { "call " + t + "Bottom DealDraw", "wait 1", "call " + t + "Bottom DealDraw", "call " + t + "Bottom DealDraw", "wait 2" };
+        var player = new PlayerRun();
+        // Seed 1 loses four hands at 5,000; the player quits without claiming the top-up.
+        string broke = player.Run(new[] { "call TipNewbieGuide1 Skip", play, "wait 2", "call " + t + "Bottom OnBetBase",
+            "call BetBase/CurBetBaseItemManageBe/ContentRectTransform/ItemGo(Clone)#6 SetBetBase", "call " + t + "Bottom Bet 5" }
+            .Concat(Enumerable.Repeat(hand, 4).SelectMany(x => x)).Concat(new[] { "show TipGetChipsBroken" }).ToArray());
+        Assert.Contains("TipGetChipsBroken/AmountTex: x5000", broke);
+        string o = player.Run(new[] { "call TipGetChipsBroken Claim", "wait 2", "show Home/curChipStepBe", play, "wait 2" }
+            .Concat(Enumerable.Repeat(hand, 10).SelectMany(x => x))
+            .Concat(new[] { "call " + t + "Top OnHomeBtnClick", "wait 2", "show Home", "call Home OnBallonBtnClick", "back", "wait 2", "show Home/curChipStepBe" }).ToArray());
+        Assert.Contains("Home/curChipStepBe/CurNumberStep: 5,000", o);
+        Assert.Contains("Home/BallonBonusAmountTex: 100", o);
+        long[] chips = Regex.Matches(o, @"CurNumberStep: ([\d,]+)").Select(m => long.Parse(m.Groups[1].Value.Replace(",", ""))).ToArray();
+        Assert.Equal(chips[^2] + 100, chips[^1]);
+        Assert.Contains("Home/BallonBonusAmountTex: 0", player.Run("show Home"));
     }
 }
 
