@@ -24,6 +24,9 @@ public class FavoBoxOpenManagers:MonoBehaviour
     void Awake()
     {
         Instance = this;
+        // The screen holds three boxes, each over its result.
+        FavoBoxOpenManagerList.RemoveRange(3, FavoBoxOpenManagerList.Count - 3);
+        FavoBoxResultList.RemoveRange(3, FavoBoxResultList.Count - 3);
     }
     // Use this for initialization
     void Start()

@@ -1,6 +1,35 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
+
+public class FavoTests
+{
+    [Fact]
+    public void BetsFillTheBoxWhoseCardTheBookShowsAfterARestart()
+    {
+        const string t = "GamePlayJackOrBetter/PlayMain/", tile = "call Home/CurLevelItemManageBe/ContentRectTransform/ItemGo(Clone)#2 StartPlay",
+            g = "FavoGroup/CurFavoGroupItemManageBe/FavoGroupItemBeList[11]", box = t + "Front/CurFavoBoxOpenManagers/FavoBoxResultList";
+        var hand = new[] { "call " + t + "Bottom DealDraw", "wait 1", "call " + t + "Bottom DealDraw", "call " + t + "Bottom DealDraw", "wait 2" };
+        var player = new PlayerRun();
+        // 34 hands at 500 add 3 energy each; with seed 1 the second box holds card 57 (group 11, star 1).
+        string play = player.Run(new[] { "call TipNewbieGuide1 Skip", "call Home/CurLevelItemManageBe/ContentRectTransform/ItemGo(Clone) StartPlay", "wait 2",
+            "call " + t + "Bottom OnBetBase", "call BetBase/CurBetBaseItemManageBe/ContentRectTransform/ItemGo(Clone)#3 SetBetBase", "call " + t + "Bottom Bet 5" }
+            .Concat(Enumerable.Repeat(hand, 34).SelectMany(x => x)).Concat(new[] { "show " + t + "Top/CurFavoBoxManager", "call " + t + "Top/CurFavoBoxManager OnFavoBoxClick",
+            "wait 1.5", "call " + t + "Front/CurFavoBoxOpenManagers Select 1", "wait 1", "show " + box + "[1]", "wait 1", "show " + t + "Front", "wait 2", "show " + t + "Top/CurFavoBoxManager" }).ToArray());
+        Assert.Contains("CurFavoBoxManager/BarText: 102/100", play);
+        Assert.Contains(box + "[1]/IconIma: Textures/FavoIcon/Group11/favo_57", play);
+        Assert.Contains(box + "[0]/IconIma: ", play);
+        Assert.Contains(box + "[2]/IconIma: ", play);
+        Assert.Contains("CurFavoBoxManager/BarText: 2/100", play);
+        Assert.DoesNotContain("Exception", play);
+        string book = player.Run(tile, "set " + g + " FavoGroupItemBe.Group 11", "back", tile, "show " + g, "call " + g + " Select", "call FavoItems/FavoItemList[1] Select", "show FavoItems");
+        Assert.Contains(g + "/CurCountTex: 1/5", book);
+        Assert.Contains("FavoItems/FavoItemList[1]/Icon: Textures/FavoIcon/Group11/favo_57", book);
+        Assert.Contains("FavoItems/CurFavoSell/NameTex: Guitar", book);
+        Assert.Contains("FavoItems/CurFavoSell/DateText: Unlocked", book);
+    }
+}
 
 [Collection("InProcess")]
 public class FavoRuleTests
