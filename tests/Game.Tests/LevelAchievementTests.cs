@@ -13,6 +13,7 @@ public class LevelAchievementTests
             .Concat(new[] { "show Home", "call Home OnAchievementBtnClick", "call " + list + "#2 AwardGet", "wait 2", "call " + list + "#2 AwardGet", "wait 2", "show", "back",
                 "call Home/CurLevelItemManageBe/ContentRectTransform/ItemGo(Clone) StartPlay", "wait 2" })
             .Concat(Enumerable.Repeat(hand, 18).SelectMany(x => x)).ToArray());
+        Assert.Contains("Home/FrontGo/CurAchievementBe/NameTex: Movie Fan", first);
         Assert.Contains("Home/AchievementTex: 1", first);
         Assert.Contains(list + "#2/DesTex: Watch 50 videos", first);
         Assert.Contains("Home/AchievementTex: 0", first);
