@@ -966,6 +966,8 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 					g0 = CardStatisticsDraw[i].Count;
 				}
 			}
+			// f1..f4: pairs of each discarded card's value, split among its e copies; doubled here and
+			// halved in res_1 so that a value discarded twice still adds its one pair.
 			if (e2 >= 3) {
 				f1 = 0;
 			} else {
