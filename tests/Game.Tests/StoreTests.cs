@@ -17,7 +17,7 @@ public class InProcess
         var save = new Storage("__data");
         save.Clear();
         save.Save();
-        new UserModel().Intial(); // the first run's user, in place of one another class's model tests left as Instance
+        new UserModel().Intial(); // a first-run user, whatever an earlier test left as UserModel.Instance
         var main = new GameObject("Main");
         foreach (var n in (string[])typeof(Program).GetField("Singletons", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
             main.AddComponent(typeof(MainController).Assembly.GetType(n));
