@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
+[Collection("InProcess")]
 public class ConfigTests
 {
     [Fact]

@@ -5,6 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
+[Collection("InProcess")]
 public class EVCountTests
 {
     static readonly string[] Hands = {

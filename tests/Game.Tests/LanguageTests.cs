@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Language;
 using Xunit;
 
+[Collection("InProcess")]
 public class LanguageTests
 {
     [Fact]

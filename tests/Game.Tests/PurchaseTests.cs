@@ -5,6 +5,7 @@ using UnityUtilities.Json;
 using UnityUtilities.Models;
 using Xunit;
 
+[Collection("InProcess")]
 public class PurchaseTests
 {
     [Fact]
