@@ -32,6 +32,7 @@ public class HomeControllers : BaseSceneController {
     public Text BallonBonusAmountTex;
 
     public AchievementBe CurAchievementBe;
+    public BonusBe CurBonusBe;
 
     public static HomeControllers Instance = null;
 
@@ -117,6 +118,7 @@ public class HomeControllers : BaseSceneController {
 
         // Subscribes before RefreshPayReissue so reissues reported by that call reach
         // OnPayReissue.
+        AeTracker.OnPayReissue -= OnPayReissue;
         AeTracker.OnPayReissue += OnPayReissue;
         AeTracker.RefreshPayReissue();
 
