@@ -60,8 +60,9 @@ public class PlayFrontBe : MonoBehaviour
         // Rescaled here rather than in the field initializer because the static RatioScreen is
         // read at Start, after scene setup.
         EVGoLocalPosition_Hide = new Vector3(0, 410 * ConfigSceneModel.RatioScreen, 0);
-        // The trainer panel and the box/group overlays start hidden; each opens only when called.
+        // The trainer panel, the best-hold banner and the box/group overlays start hidden; each opens only when called.
         CurEVGo.SetActive(false);
+        CurEVBestGo.SetActive(false);
         CurFavoBoxOpenManagers.gameObject.SetActive(false);
         CurFavoGroupFinishManager.gameObject.SetActive(false);
     }
