@@ -905,7 +905,7 @@ public partial class GamePlayBaseControllers : BaseSceneController
 		else if (!IsDraw)
 		{
 			//Trainer已購買
-			if (IsEVNeedShow && !IsEVShowComplete)
+			if (IsEVNeedShow && UserModel.Instance.IsEV && !IsEVShowComplete)
 			{
 				//Count不足
 				if (UserModel.Instance.EVCount <= 0)

@@ -7,7 +7,8 @@ using Xunit;
 
 public class BetBaseTests
 {
-    public const string Table = "call TipNewbieGuide1 Skip\ncall Home/CurLevelItemManageBe/ContentRectTransform/ItemGo(Clone) StartPlay\nwait 2", Bottom = "GamePlayJackOrBetter/PlayMain/Bottom",
+    public const string Skip = "call TipNewbieGuide1 Skip", Enter = "call Home/CurLevelItemManageBe/ContentRectTransform/ItemGo(Clone) StartPlay\nwait 2",
+        Table = Skip + "\n" + Enter, Bottom = "GamePlayJackOrBetter/PlayMain/Bottom",
         Item = "call BetBase/CurBetBaseItemManageBe/ContentRectTransform/ItemGo(Clone)#";
 
     // Seeds one saved user field between two runs, as a long play would leave it.
