@@ -4,8 +4,8 @@ using Xunit;
 
 public class TrainerTests
 {
-    const string Play = "GamePlayJackOrBetter/PlayMain/", Deal = "call " + Play + "Bottom DealDraw", Count = "show " + Play + "Top/CurEVCountStepBe";
-    const string Bet = "call " + Play + "Bottom Bet 5\n" + Deal + "\nwait 3", Dealt = BetBaseTests.Table + "\n" + Bet;
+    internal const string Play = "GamePlayJackOrBetter/PlayMain/", Deal = "call " + Play + "Bottom DealDraw", Count = "show " + Play + "Top/CurEVCountStepBe";
+    internal const string Bet = "call " + Play + "Bottom Bet 5\n" + Deal + "\nwait 3", Dealt = BetBaseTests.Table + "\n" + Bet;
 
     // Seed 1 deals K♠ 2♦ 5♣ J♥ Q♦: the best play holds K, J, Q.
     [Fact]
