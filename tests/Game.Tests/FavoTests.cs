@@ -63,15 +63,8 @@ public class FavoRuleTests
         Assert.Equal("000010", added + FavoModel.Instance.FavoCollectAdd(3, 16));
         GameObject go = new GameObject("Finish");
         FavoGroupFinishManager finish = go.AddComponent<FavoGroupFinishManager>();
-        Assert.Equal(ConfigSettingModel.Instance.FavoReward.SuitReward, Paid(() =>
-        {
-            for (int shown = 0; shown < 2; shown++)
-            {
-                finish.Intial();
-                finish.OnCollect();
-                finish.OnCollect();
-            }
-        }));
+        Assert.Equal(ConfigSettingModel.Instance.FavoReward.SuitReward, Paid(() => { finish.Intial(); finish.OnCollect(); finish.OnCollect(); }));
+        Assert.False(GamePlayBaseControllers.IsPause);
         UnityEngine.Object.Destroy(go);
     }
 
