@@ -7,18 +7,14 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class YieldInstruction { }
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal bool done;
         internal object wait;
-        internal float until;
         internal int frame;
     }
-    public sealed class WaitForSeconds : YieldInstruction { internal readonly float s; public WaitForSeconds(float seconds) { s = seconds; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -113,10 +109,7 @@ namespace UnityEngine
         {
             var m = Method(mb.GetType(), message, args.Length);
             if (m == null) return;
-            try
-            {
-                if (m.Invoke(mb, args) is IEnumerator e && message == "Start") StartRoutine(mb, e);
-            }
+            try { m.Invoke(mb, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
 
@@ -281,38 +274,21 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = mb };
-            c.stack.Push(e);
+            var c = new Coroutine { owner = mb, routine = e };
             Step(c);
             if (!c.done) routines.Add(c);
             return c;
         }
 
-        // yield null (or anything else) waits a frame; a nested IEnumerator runs to its end first.
+        // yield null (or anything else) waits a frame; a WWW (a CustomYieldInstruction) until it is done.
         static void Step(Coroutine c)
         {
             c.frame = Time.frameCount;
             if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; return; }
-            if (c.wait is WaitForSeconds && Time.time < c.until || c.wait is CustomYieldInstruction y && y.keepWaiting || c.wait is Coroutine o && !o.done) return;
-            c.wait = null;
-            while (true)
-            {
-                var e = c.stack.Peek();
-                bool more;
-                try { more = e.MoveNext(); }
-                catch (Exception x) { Debug.LogException(x); c.done = true; return; }
-                if (!more)
-                {
-                    c.stack.Pop();
-                    if (c.stack.Count == 0) { c.done = true; return; }
-                    continue;
-                }
-                var cur = e.Current;
-                if (cur is IEnumerator n && !(cur is CustomYieldInstruction)) { c.stack.Push(n); continue; }
-                c.wait = cur;
-                if (cur is WaitForSeconds w) c.until = Time.time + w.s;
-                return;
-            }
+            if (c.wait is CustomYieldInstruction y && y.keepWaiting) return;
+            try { c.done = !c.routine.MoveNext(); }
+            catch (Exception x) { Debug.LogException(x); c.done = true; return; }
+            c.wait = c.done ? null : c.routine.Current;
         }
 
         internal static void Destroy(Object o, float t) { if (!(o is null)) doomed.Add((o, Time.time + t)); }
