@@ -78,16 +78,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         internal bool on = true;
-        public bool enabled
-        {
-            get => on;
-            set
-            {
-                if (on == value) return;
-                on = value;
-                if (this is MonoBehaviour mb && mb.awake && gameObject.activeInHierarchy) PlayerLoop.Send(mb, value ? "OnEnable" : "OnDisable");
-            }
-        }
+        public bool enabled => on;
         public bool isActiveAndEnabled => on && gameObject.activeInHierarchy;
     }
 
@@ -99,11 +90,6 @@ namespace UnityEngine
             var m = PlayerLoop.Method(GetType(), methodName, -1);
             return PlayerLoop.StartRoutine(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
         }
-    }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
     }
 
     // World position ignores rotation (nothing is drawn): parents' offsets and scales only.
@@ -125,7 +111,7 @@ namespace UnityEngine
                 localPosition = new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
             }
         }
-        public Transform parent { get => up; set => SetParent(value); }
+        public Transform parent => up;
         public int childCount => kids.Count;
         public Transform GetChild(int index) => kids[index];
         public Transform Find(string n) => PlayerLoop.Path(this, n, true);
@@ -150,7 +136,6 @@ namespace UnityEngine
         }
         IList Siblings => up is null ? (IList)PlayerLoop.roots : up.kids;
         object Me => up is null ? gameObject : this;
-        public int GetSiblingIndex() => Siblings.IndexOf(Me);
         public void SetSiblingIndex(int index) { var l = Siblings; l.Remove(Me); l.Insert(Math.Min(Math.Max(index, 0), l.Count), Me); }
         public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
@@ -181,13 +166,11 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 
-    public class UnityException : Exception { public UnityException() { } public UnityException(string message) : base(message) { } }
+    public class UnityException : Exception { }
 }

@@ -149,9 +149,7 @@ namespace UnityEngine
         internal static Component Add(GameObject go, Type t)
         {
             if (typeof(Transform).IsAssignableFrom(t)) return go.rt;
-            foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var q in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (q != null) Get(go, q, true);
+            foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true)) Get(go, r.m_Type0, true);
             var c = Make(go, t);
             if (c is MonoBehaviour mb) { live.Add(mb); toStart.Add(mb); }
             Fill(c);
