@@ -88,12 +88,11 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class Material : Object { }
     public class Font : Object { }
-    public class Texture : Object { public int width { get; protected set; } public int height { get; protected set; } }
+    public class Texture : Object { }
     public class Texture2D : Texture
     {
         Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        internal void Size(int w, int h) { width = w; height = h; }
+        public Texture2D(int width, int height) { }
     }
     public class AudioClip : Object { }
 
@@ -157,7 +156,7 @@ namespace UnityEngine
             catch (Exception e) { error = e.GetBaseException().Message; }
         }
 
-        public void LoadImageIntoTexture(Texture2D tex) => tex.Size(8, 8);
+        public void LoadImageIntoTexture(Texture2D tex) { }
         public void Dispose() { }
         public static string EscapeURL(string s, Encoding e) =>
             string.Concat(e.GetBytes(s).Select(b => char.IsAsciiLetterOrDigit((char)b) || "-_.".IndexOf((char)b) >= 0 ? ((char)b).ToString() : b == ' ' ? "+" : "%" + b.ToString("x2")));
@@ -166,8 +165,7 @@ namespace UnityEngine
     public class Camera : Behaviour { }
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void SetBool(string name, bool value) => bools[name] = value;
+        public void SetBool(string name, bool value) { }
     }
 
     // Plays nothing: a clip counts as playing from Play until Stop.

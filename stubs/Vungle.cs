@@ -21,10 +21,6 @@ public static class Vungle
     public static event Action onAdStartedEvent;
     public static event Action<AdFinishedEventArgs> onAdFinishedEvent;
 
-    // Recorded state, as the SDK would hold it.
-    public static bool SoundEnabled { get; private set; } = true;
-    public static bool Paused { get; private set; }
-
     public static void init(string androidAppId, string iosAppId, string winAppId)
     {
         Console.WriteLine("[Vungle] init " + androidAppId);
@@ -32,9 +28,9 @@ public static class Vungle
         StandInClock.After(0, () => adPlayableEvent?.Invoke(true));
     }
 
-    public static void setSoundEnabled(bool isEnabled) { SoundEnabled = isEnabled; }
-    public static void onPause() { Paused = true; }
-    public static void onResume() { Paused = false; }
+    public static void setSoundEnabled(bool isEnabled) { }
+    public static void onPause() { }
+    public static void onResume() { }
 
     public static void playAdWithOptions(Dictionary<string, object> options)
     {
