@@ -44,11 +44,10 @@ namespace DG.Tweening
 
         public static int Kill(object targetOrId, bool complete = false)
         {
-            var c = targetOrId as Component;
             int n = 0;
             foreach (var t in tweens.ToArray())
             {
-                if (t.dead || !(ReferenceEquals(t.target, targetOrId) || c is object && ReferenceEquals(t.target, c.transform))) continue;
+                if (t.dead || !ReferenceEquals(t.target, targetOrId)) continue;
                 n++;
                 if (!complete) { t.dead = true; continue; }
                 if (!t.started) { t.started = true; t.apply = t.begin(); }
