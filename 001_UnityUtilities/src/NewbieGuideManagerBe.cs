@@ -34,7 +34,7 @@ public class NewbieGuideManagerBe : MonoBehaviour
         IsStudy = true;
         NewbieGuideStep = 2;
         // The table deals the guide's cards and lifts DEAL once they lie face down.
-        GamePlayBaseControllers.CurMode = ConfigSettingModel.ModesDefaultOrderByIndex().Find(m => m.Id == 1);
+        GamePlayBaseControllers.CurMode = ConfigSettingModel.ModeGetByBetBaseId(0, 1);
         GamePlayBaseControllers.CurMode1 = GamePlayBaseControllers.CurMode;
         MainController.Instance.NavigateTo("GamePlayJackOrBetter", false);
     }
