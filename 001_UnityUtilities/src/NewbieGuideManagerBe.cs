@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The newbie guide: one guided hand of Jacks or Better. Steps: 1 TipNewbieGuide1, 2 DEAL lifted
-/// over the mask, 3 TipNewbieGuide2, 4 the jacks to hold, 5 DRAW; then TipNewbieGuide3.
+/// over the mask, 3 TipNewbieGuide2, 5 the jacks to hold and DRAW (NewbieGuideStep4 lifts both);
+/// then TipNewbieGuide3.
 /// </summary>
 public class NewbieGuideManagerBe : MonoBehaviour
 {
