@@ -10,7 +10,6 @@ namespace UnityUtilities
     /// </summary>
     public class IAPManager : IStoreListener
     {
-        private static bool _initialized = false;
         private IStoreController _controller;
 
         public event Action<PurchaseEventArgs> OnProcessPurchase;
@@ -29,11 +28,10 @@ namespace UnityUtilities
         /// </summary>
         public static void Initialize(IAPSettings settings)
         {
-            if (_initialized)
+            if (Instance != null)
             {
                 return;
             }
-            _initialized = true;
             Instance = new IAPManager();
             var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
             foreach (var product in settings.Products)
