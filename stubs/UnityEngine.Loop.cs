@@ -145,7 +145,7 @@ namespace UnityEngine
             return c;
         }
 
-        // Rule 2: required components first, then serialized fields filled, then Awake/OnEnable.
+        // Rule 2: required components first, then serialized fields filled (CurRectTransform is the component's own), then Awake/OnEnable.
         internal static Component Add(GameObject go, Type t)
         {
             if (typeof(Transform).IsAssignableFrom(t)) return go.rt;
@@ -177,7 +177,7 @@ namespace UnityEngine
             {
                 var ft = f.FieldType;
                 var v = f.GetValue(c);
-                if (IsObj(ft)) { if (v == null) f.SetValue(c, Create(c, ft, f.Name)); continue; }
+                if (IsObj(ft)) { if (v == null) f.SetValue(c, f.Name == "CurRectTransform" ? c.transform : Create(c, ft, f.Name)); continue; }
                 var et = Elem(ft);
                 if (et == null || !IsObj(et) || (v != null && ((IList)v).Count > 0)) continue;
                 var first = Create(c, et, f.Name + "[0]");

@@ -50,22 +50,52 @@ public class FavoRuleTests
         return UserModel.Instance.Chip - before;
     }
 
+    // A box pick at a table brings a group's last card: its panel shows, back collects it once, and the next DEAL deals.
     [Fact]
-    public void FinishedGroupPaysItsRewardOnce()
+    public void BoxPickThatEndsAGroupShowsItsPanelAndBackCollectsItOnce()
     {
         InProcess.Start();
+        TipNewbieGuide1Controllers.Instance?.Skip();
         FavoModel.Instance.Intial();
-        string added = "";
-        for (int id = 16; id <= 20; id++)
+        var config = ConfigSettingModel.Instance;
+        Favo last = config.Favos.Favo.Last();
+        foreach (Favo favo in config.Favos.Favo.Where(f => f.Group == last.Group && f != last))
         {
-            added += FavoModel.Instance.FavoCollectAdd(3, id);
+            FavoModel.Instance.FavoCollectAdd(favo.Group, favo.Id);
         }
-        Assert.Equal("000010", added + FavoModel.Instance.FavoCollectAdd(3, 16));
-        GameObject go = new GameObject("Finish");
-        FavoGroupFinishManager finish = go.AddComponent<FavoGroupFinishManager>();
-        Assert.Equal(ConfigSettingModel.Instance.FavoReward.SuitReward, Paid(() => { finish.Intial(); finish.OnCollect(); finish.OnCollect(); }));
-        Assert.False(GamePlayBaseControllers.IsPause);
-        UnityEngine.Object.Destroy(go);
+        // The box's draw is weighted by Prop: here it can only give a collectible, and only the group's last card.
+        var props = config.Favos.Favo.Select(f => f.Prop).Concat(config.FavoReward.FavoRewardItem.Select(r => r.Prop)).ToList();
+        config.Favos.Favo.ForEach(f => f.Prop = f == last ? 1 : 0);
+        config.FavoReward.FavoRewardItem.ForEach(r => r.Prop = r.Type == 0 ? 1 : 0);
+        try
+        {
+            UnityEngine.Object.FindObjectsOfType<LevelItemBe>().First(i => i.CurMode != null && i.CurMode.Name == "Jacks or Better").StartPlay();
+            InProcess.Frames(120);
+            var table = GamePlayBaseControllers.InstanceBase;
+            FavoModel.Instance.FavoEnergy = config.FavoEnergy.FullAmount;
+            InProcess.Frames(2);
+            table.CurPlayTopBe.CurFavoBoxManager.OnFavoBoxClick();
+            InProcess.Frames(90);
+            table.CurPlayFrontBe.CurFavoBoxOpenManagers.Select(1);
+            InProcess.Frames(200);
+            FavoGroupFinishManager finish = table.CurPlayFrontBe.CurFavoGroupFinishManager;
+            Assert.True(finish.gameObject.activeInHierarchy);
+            Assert.Equal(config.FavoReward.SuitReward.ToString(), finish.AmountTex.text);
+            Assert.Equal(config.FavoReward.SuitReward, Paid(() => { table.OnBackKeyPressed(); finish.OnCollect(); InProcess.Frames(30); }));
+            Assert.False(finish.gameObject.activeSelf);
+            table.CurPlayBottomBe.DealDraw();
+            InProcess.Frames(60);
+            Assert.All(table.CardDeal, c => Assert.StartsWith("Card", c.CardBg.sprite.name));
+            table.CurPlayBottomBe.DealDraw();
+            InProcess.Frames(120);
+            table.OnBackKeyPressed();
+            InProcess.Frames(60);
+        }
+        finally
+        {
+            for (int i = 0; i < config.Favos.Favo.Count; i++) config.Favos.Favo[i].Prop = props[i];
+            for (int i = 0; i < config.FavoReward.FavoRewardItem.Count; i++) config.FavoReward.FavoRewardItem[i].Prop = props[config.Favos.Favo.Count + i];
+        }
     }
 
     [Fact]
