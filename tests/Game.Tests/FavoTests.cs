@@ -64,7 +64,8 @@ public class FavoRuleTests
             FavoModel.Instance.FavoCollectAdd(favo.Group, favo.Id);
         }
         // The box's draw is weighted by Prop: here it can only give a collectible, and only the group's last card.
-        var props = config.Favos.Favo.Select(f => f.Prop).Concat(config.FavoReward.FavoRewardItem.Select(r => r.Prop)).ToList();
+        var favoProps = config.Favos.Favo.Select(f => f.Prop).ToList();
+        var rewardProps = config.FavoReward.FavoRewardItem.Select(r => r.Prop).ToList();
         config.Favos.Favo.ForEach(f => f.Prop = f == last ? 1 : 0);
         config.FavoReward.FavoRewardItem.ForEach(r => r.Prop = r.Type == 0 ? 1 : 0);
         try
@@ -85,16 +86,12 @@ public class FavoRuleTests
             Assert.False(finish.gameObject.activeSelf);
             table.CurPlayBottomBe.DealDraw();
             InProcess.Frames(60);
-            Assert.All(table.CardDeal, c => Assert.StartsWith("Card", c.CardBg.sprite.name));
-            table.CurPlayBottomBe.DealDraw();
-            InProcess.Frames(120);
-            table.OnBackKeyPressed();
-            InProcess.Frames(60);
+            Assert.All(table.CardDeal, c => Assert.Matches(@"^Card(Spades|Hearts|Diamonds|Clubs)\[", c.CardBg.sprite.name));
         }
         finally
         {
-            for (int i = 0; i < config.Favos.Favo.Count; i++) config.Favos.Favo[i].Prop = props[i];
-            for (int i = 0; i < config.FavoReward.FavoRewardItem.Count; i++) config.FavoReward.FavoRewardItem[i].Prop = props[config.Favos.Favo.Count + i];
+            for (int i = 0; i < favoProps.Count; i++) config.Favos.Favo[i].Prop = favoProps[i];
+            for (int i = 0; i < rewardProps.Count; i++) config.FavoReward.FavoRewardItem[i].Prop = rewardProps[i];
         }
     }
 
