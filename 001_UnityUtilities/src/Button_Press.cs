@@ -21,17 +21,23 @@ public class Button_Press : MonoBehaviour, IPointerDownHandler
         {
             return;
         }
-        if (UserModel.Instance.IsSound && IsSound)
+        Feedback(transform, IsSound, ButtonAudioClip, "btn", PressScale);
+    }
+
+    // Press and release alike: the clip (else the named default sound) when sounds are on, then the scale.
+    internal static void Feedback(Transform transform, bool isSound, AudioClip clip, string defaultSound, float scale)
+    {
+        if (UserModel.Instance.IsSound && isSound)
         {
-            if (ButtonAudioClip != null)
+            if (clip != null)
             {
-                AudioManager.PlayOnShoot(ButtonAudioClip, 1f);
+                AudioManager.PlayOnShoot(clip, 1f);
             }
             else
             {
-                AudioManager.PlayOnShoot("btn", 1f);
+                AudioManager.PlayOnShoot(defaultSound, 1f);
             }
         }
-        transform.localScale = new Vector3(PressScale, PressScale, PressScale);
+        transform.localScale = new Vector3(scale, scale, scale);
     }
 }

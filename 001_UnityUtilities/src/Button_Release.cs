@@ -34,18 +34,7 @@ public class Button_Release : MonoBehaviour, IPointerDownHandler, IPointerUpHand
         {
             return;
         }
-        if (UserModel.Instance.IsSound && IsSound)
-        {
-            if (ButtonAudioClip != null)
-            {
-                AudioManager.PlayOnShoot(ButtonAudioClip, 1f);
-            }
-            else
-            {
-                AudioManager.PlayOnShoot("btn_on", 1f);
-            }
-        }
-        transform.localScale = new Vector3(ReleaseScale, ReleaseScale, ReleaseScale);
+        Button_Press.Feedback(transform, IsSound, ButtonAudioClip, "btn_on", ReleaseScale);
         if (DragAction != null)
         {
             float dx = pointerEventData.position.x - PressPosition.x;
