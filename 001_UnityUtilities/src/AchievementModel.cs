@@ -611,7 +611,7 @@ public class AchievementModel
         List<Mode> modes = ConfigSettingModel.ModesDefaultOrderByIndex();
         for (int i = 0; i < modes.Count; i++)
         {
-            if (UserModel.Instance.Level >= modes[i].UnLockLevel && !UserModel.Instance.ModeUnlockIds.Contains(modes[i].Id))
+            if (UserModel.Instance.Level >= modes[i].UnLockLevel && (UserModel.Instance.ModeUnlockIds == null || !UserModel.Instance.ModeUnlockIds.Contains(modes[i].Id)))
             {
                 UnlockCount++;
             }

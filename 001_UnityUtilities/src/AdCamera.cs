@@ -20,12 +20,12 @@ public class AdCamera : MonoBehaviour {
     {
         Vector2 direction = touchPad.GetDirection();
         float translation = direction.y * speed;
-        if (currentTranslation != translation)
+        currentTranslation = translation;
+        if (translation != 0)
         {
-            currentTranslation = translation;
-            // Turns a fixed 5 degrees about world up each time the touch input changes, not every
-            // step it is held; direction.y of zero counts as positive.
-            transform.RotateAround(point, new Vector3(0, 1, 0), 5 * ((direction.y >= 0 ? 1 : -1)));
+            // Turns about world up every step the pad is held, at translation degrees a second in
+            // the drag's direction; a released pad leaves the camera where it is.
+            transform.RotateAround(point, new Vector3(0, 1, 0), translation * Time.fixedDeltaTime);
         }
     }
 }

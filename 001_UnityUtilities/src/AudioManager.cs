@@ -13,7 +13,7 @@ public class AudioManager : MonoBehaviour {
 
     /// <summary>
     /// The first constructed instance registers itself for all static calls; any later construction
-    /// throws.
+    /// throws while it lives.
     /// </summary>
     public AudioManager() {
         if (_instance != null) {
@@ -35,6 +35,13 @@ public class AudioManager : MonoBehaviour {
     /// </summary>
     private void Start() {
         _source = GetComponent<AudioSource>();
+    }
+
+    // The destroyed manager lets go of the static calls, so a new one can take them.
+    private void OnDestroy() {
+        if (_instance == this) {
+            _instance = null;
+        }
     }
 
     public static void Mute() {
@@ -59,8 +66,9 @@ public class AudioManager : MonoBehaviour {
 
     // Source播放
     public static void Play(string audio) {
-        // The name only gates the call; the source plays whatever clip it already holds.
+        // Only a preloaded name plays, and the source is given that clip first.
         if (_instance._audioCache.ContainsKey(audio)) {
+            _instance._source.clip = _instance._audioCache[audio];
             _instance._source.Play();
         }
     }

@@ -37,8 +37,8 @@ public class BetBaseItemManageBe : MonoBehaviour
         BetBaseList.Clear();
         BetBaseLimitList.Clear();
 
-        // Entries that fail to parse are skipped, so stakes and limits pair by position among
-        // parsed entries only; one bad stake shifts every later limit onto the wrong stake.
+        // A stake that fails to parse is skipped together with its limit, and a limit that fails
+        // to parse counts as missing, so every stake keeps the limit at its own position.
         string[] mBetBase = ConfigSettingModel.Instance.Common.BetBase.Split(new char[] { ',' });
         if (mBetBase != null && mBetBase.Length > 0)
         {
@@ -63,6 +63,10 @@ public class BetBaseItemManageBe : MonoBehaviour
             for (int i = 0; i < mBetBaseLimit.Length; i++)
             {
                 long mValue = 0;
+                if (i < mBetBase.Length && !long.TryParse(mBetBase[i], out mValue))
+                {
+                    continue;
+                }
                 try
                 {
                     mValue = Convert.ToInt64(mBetBaseLimit[i]);
@@ -71,6 +75,7 @@ public class BetBaseItemManageBe : MonoBehaviour
                 catch (Exception e)
                 {
                     string message = e.Message.ToString();
+                    BetBaseLimitList.Add(Int64.MaxValue);
                 }
             }
         }
@@ -122,8 +127,8 @@ public class BetBaseItemManageBe : MonoBehaviour
                 mPosition += new Vector2(ItemWidth, 0f);
             }
         }
-        // Height counts completed rows; for example, 7 items give mRowCount 2.
-        ContentRectTransform.sizeDelta = new Vector2(ItemWidth * 4f, mRowCount * ItemHeight);
+        // Height counts every row, a partly filled last one too; for example, 7 items give 3 rows.
+        ContentRectTransform.sizeDelta = new Vector2(ItemWidth * 4f, (mColumnCount > 0 ? mRowCount + 1 : mRowCount) * ItemHeight);
     }
 
     //刷新.

@@ -51,7 +51,7 @@ public class FavoGroupFinishManager : MonoBehaviour
     public void OnCollect()
     {
         // IsCollect blocks repeat taps during one showing; IsReward blocks paying the same set
-        // again on a later showing.
+        // again on a later showing, which still closes the panel and unpauses.
         if(IsCollect)
         {
             return;
@@ -59,6 +59,8 @@ public class FavoGroupFinishManager : MonoBehaviour
 
         if (FavoModel.CurFavoGroupCollectComplete.IsReward)
         {
+            gameObject.SetActive(false);
+            GamePlayBaseControllers.IsPause = false;
             return;
         }
 

@@ -290,7 +290,7 @@ public partial class GamePlayBaseControllers : BaseSceneController
             Mode curMode = ConfigSettingModel.ModeGetByUnLockLevel(UserModel.Instance.Level);
             if (curMode != null)
             {
-                if (!UserModel.Instance.ModeUnlockIds.Contains(curMode.Id))
+                if (UserModel.Instance.ModeUnlockIds == null || !UserModel.Instance.ModeUnlockIds.Contains(curMode.Id))
                 {
                     CurPlayFrontBe.CurUnlockHintBe.Effect(curMode);
                 }

@@ -73,9 +73,9 @@ public class Http : MonoBehaviour
 
         if (queryParameters != null && queryParameters.Count > 0)
         {
-            // Pairs are joined as given, without escaping, and replace any query already in the
-            // URL. For example, {a=1, b=2} gives "?a=1&b=2".
-            builder.Query = string.Join("&", queryParameters.Select(x => x.Key + "=" + x.Value).ToArray());
+            // Names and values are escaped, and the pairs replace any query already in the URL.
+            // For example, {a=1, b=x&y} gives "?a=1&b=x%26y".
+            builder.Query = string.Join("&", queryParameters.Select(x => Uri.EscapeDataString(x.Key) + "=" + Uri.EscapeDataString(x.Value)).ToArray());
         }
         return builder.Uri.AbsoluteUri;
     }

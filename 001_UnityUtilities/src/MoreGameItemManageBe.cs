@@ -112,6 +112,9 @@ public class MoreGameItemManageBe : MonoBehaviour
                 case "com.melrarel.games.casino.saga.poker":
                     name = LanguageService.Instance.GetFromFile("Common", "CasinoSaga", "Casino Saga");
                     break;
+                case "com.velsanor.games.blackjack21.free.chips":
+                    name = LanguageService.Instance.GetFromFile("Common", "BLACKJACK", "BLACKJACK");
+                    break;
             }
 
             string inId = RecList[i];

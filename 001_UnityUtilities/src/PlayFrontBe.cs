@@ -72,6 +72,8 @@ public class PlayFrontBe : MonoBehaviour
     public void EVShow()
     {
         CurEVGo.SetActive(true);
+        // A close still running is stopped, so its end does not hide the panel.
+        CurEVGo.transform.DOKill();
         // Snapping to the hidden position first makes every show slide in from the top, even if a
         // close tween had stopped halfway.
         CurEVGo.transform.localPosition = EVGoLocalPosition_Hide;

@@ -1,3 +1,4 @@
+using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityUtilities;
@@ -86,9 +87,9 @@ public class RateControllers : BaseSceneController
             UserModel.Instance.Country,
             LanguageService.Instance.GetFromFile("Common", "Language", "Language"),
             Application.systemLanguage.ToString());
-        // Subject and body are inserted unescaped, so spaces, newlines and ampersands in them go
-        // into the mailto link as they are.
-        string _url = string.Format("mailto:support@videopoker.example?subject={0}&body={1}", subject, message);
+        // Subject and body are escaped as the settings' mail link does, with spaces as %20, so
+        // spaces, newlines and ampersands in them keep the mailto link whole.
+        string _url = string.Format("mailto:support@videopoker.example?subject={0}&body={1}", WWW.EscapeURL(subject, Encoding.UTF8).Replace("+", "%20"), WWW.EscapeURL(message, Encoding.UTF8).Replace("+", "%20"));
         Application.OpenURL(_url);
     }
 

@@ -59,9 +59,8 @@ public sealed class Storage
     /// <typeparam name="T">The 1st type parameter.</typeparam>
     public T Get<T>(string key, T defaultValue)
     {
-        // An absent key returns defaultValue. A key that is present but fails to read returns
-        // default(T) from the reader, not defaultValue.
-        return Contains(key) ? ReadFromIsolatedStorage<T>(key) : defaultValue;
+        // An absent key, or one that is present but fails to read, returns defaultValue.
+        return Contains(key) ? ReadFromIsolatedStorage<T>(key, defaultValue) : defaultValue;
     }
 
     /// <summary>
@@ -72,8 +71,8 @@ public sealed class Storage
     /// <typeparam name="T">The 1st type parameter.</typeparam>
     public void Set<T>(string key, T value)
     {
-        // The key list changes only in memory until Save is called. A null value writes nothing,
-        // but its key is still added to the list.
+        // The key list changes only in memory until Save is called. A null value deletes the
+        // stored value, but its key is still added to the list.
         WriteToIsolatedStorage(key, value);
         if (!_keyList.Contains(key))
         {
@@ -148,6 +147,7 @@ public sealed class Storage
         // Validate the value.
         if (value == null)
         {
+            PlayerPrefs.DeleteKey(path);
             return;
         }
 
@@ -169,9 +169,9 @@ public sealed class Storage
                     stream.Write(buffer, 0, count);
                 }
                 var data = stream.ToArray();
-                // Stream bytes are stored as UTF-8 text without encryption, so only valid UTF-8
-                // content comes back unchanged.
-                PlayerPrefs.SetString(path, Encoding.UTF8.GetString(data, 0, data.Length));
+                // Stream bytes are stored as Base64 text without encryption, so any content comes
+                // back unchanged.
+                PlayerPrefs.SetString(path, Convert.ToBase64String(data, 0, data.Length));
             }
         }
         else
@@ -188,7 +188,7 @@ public sealed class Storage
     /// </summary>
     /// <returns>The from isolated storage.</returns>
     /// <param name="key">Key.</param>
-    private T ReadFromIsolatedStorage<T>(string key)
+    private T ReadFromIsolatedStorage<T>(string key, T defaultValue)
     {
         var path = Path.Combine(_root, key);
         var type = typeof(T);
@@ -201,7 +201,7 @@ public sealed class Storage
             // back as a new MemoryStream positioned at 0.
             if (type == typeof(Stream) || type.BaseType == typeof(Stream))
             {
-                var stream = new MemoryStream(Encoding.UTF8.GetBytes(data));
+                var stream = new MemoryStream(Convert.FromBase64String(data));
                 stream.Seek(0, SeekOrigin.Begin);
                 value = stream;
             }
@@ -209,7 +209,7 @@ public sealed class Storage
             {
                 value = SerializerHelper.Deserialize(typeof(T), Security.Decrypt(data));
             }
-            // Any failure in decrypting, deserializing or casting falls through to default(T)
+            // Any failure in decrypting, deserializing or casting falls through to defaultValue
             // instead of throwing.
             return (T)value;
         }
@@ -217,6 +217,6 @@ public sealed class Storage
         {
             // ignored
         }
-        return default(T);
+        return defaultValue;
     }
 }

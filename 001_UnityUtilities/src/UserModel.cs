@@ -285,6 +285,7 @@ public class UserModel
             AeTracker.GetCurrency(AeTracker.Chips, ChipAdd, UserModel.Instance.Chip, "BonusTimeAdChips");
 
             ChipBonusTime = TimeManager.Instance.Now();
+            checkGetChipBonus = true;
         }
 
         return checkGetChipBonus;
@@ -367,6 +368,7 @@ public class UserModel
         AeTracker.GetCurrency(AeTracker.Chips, ChipAdd, UserModel.Instance.Chip, "BonusBrokenChips");
 
         ChipBonusBrokenCount -= 1;
+        getSuccess = true;
 
         return getSuccess;
     }
@@ -375,7 +377,8 @@ public class UserModel
     {
         bool upLevel = false;
         Exp += number;
-        if (Exp >= ExpNeed)
+        // A gain worth several levels raises each of them in turn.
+        while (Exp >= ExpNeed)
         {
             Level += 1;
             Exp = Exp - ExpNeed;

@@ -45,3 +45,32 @@ public class BetBaseTests
         Assert.Contains("\nStoreFirst (", o);
     }
 }
+
+[Collection("InProcess")]
+public class BetBaseRuleTests
+{
+    // Seven stakes take three rows of three: the list is tall enough to scroll the last one into view.
+    [Fact]
+    public void APartlyFilledLastRowCountsInTheListHeight()
+    {
+        InProcess.Start();
+        MainController.Instance.NavigateTo("BetBase", true);
+        InProcess.Frames(30);
+        BetBaseItemManageBe list = InProcess.Find<BetBaseItemManageBe>();
+        var common = ConfigSettingModel.Instance.Common;
+        string stakes = common.BetBase;
+        common.BetBase = "10,20,50,100,200,500,1000";
+        try
+        {
+            list.Intial();
+            Assert.Equal(3 * 130f, list.ContentRectTransform.sizeDelta.y);
+        }
+        finally
+        {
+            common.BetBase = stakes;
+            list.Intial();
+            InProcess.Find<BetBaseControllers>().OnBackKeyPressed();
+            InProcess.Frames(30);
+        }
+    }
+}

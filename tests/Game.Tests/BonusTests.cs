@@ -51,8 +51,8 @@ public class BonusRuleTests
         UserModel user = UserModel.Instance;
         long before = user.Chip;
         user.ChipBonusTime = DateTime.MinValue;
-        user.ChipBonusGet();
-        user.ChipBonusGet();
+        Assert.True(user.ChipBonusGet());
+        Assert.False(user.ChipBonusGet());
         Assert.Equal(before + bonus.Amount, user.Chip);
         Assert.InRange(user.ChipBonusTimeSpan().TotalMinutes, bonus.Minute - 1, bonus.Minute);
     }
@@ -69,7 +69,7 @@ public class BonusRuleTests
         for (int i = 0; i < broken.Count; i++)
         {
             Assert.True(user.ChipBonusBrokenEnable());
-            user.ChipBonusBrokenGet();
+            Assert.True(user.ChipBonusBrokenGet());
         }
         Assert.False(user.ChipBonusBrokenEnable());
         Assert.Equal(before + broken.Count * broken.Amount, user.Chip);

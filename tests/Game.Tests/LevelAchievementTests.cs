@@ -25,3 +25,29 @@ public class LevelAchievementTests
         Assert.Contains(list + "#2/DesTex: Watch 50 videos", again);
     }
 }
+
+[Collection("InProcess")]
+public class LevelRuleTests
+{
+    // A saved user with no unlock list counts every mode its level has reached.
+    [Fact]
+    public void UnlockCountNeedsNoSavedUnlockList()
+    {
+        InProcess.Start();
+        UserModel user = UserModel.Instance;
+        var ids = user.ModeUnlockIds;
+        int level = user.Level;
+        user.ModeUnlockIds = null;
+        user.Level = 100;
+        try
+        {
+            AchievementModel.Instance.UnlockDetect();
+            Assert.Equal(ConfigSettingModel.ModesDefaultOrderByIndex().Count, AchievementModel.UnlockCount);
+        }
+        finally
+        {
+            user.ModeUnlockIds = ids;
+            user.Level = level;
+        }
+    }
+}

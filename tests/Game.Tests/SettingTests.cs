@@ -33,7 +33,7 @@ public class SettingTests
         string o = new PlayerRun().Run(new[] { "back" }.Concat(rate).Concat(new[] { "call Rate OnGreatBtnClick" }).Concat(rate)
             .Concat(new[] { "call Rate OnWorseBtnClick" }).Concat(rate).Concat(new[] { "call Rate OnNoRemindBtnClick", "tree Rate" }).ToArray());
         Assert.Contains("OpenURL market://details?id=YOUR_APP_ID", o);
-        Assert.Contains("OpenURL mailto:support@videopoker.example?subject=Video Poker Trainer - Support&body=", o);
+        Assert.Contains("OpenURL mailto:support@videopoker.example?subject=Video%20Poker%20Trainer%20-%20Support&body=%0a%0a%0a", o);
         Assert.Contains("Rate [inactive]", o);
     }
 }

@@ -25,4 +25,16 @@ public class StorageTests
         Assert.Equal(1, card.Count);
         Assert.Equal(saved.FavoGroupCollectGet(3).FavoCollect[0].UnLockTime, card.UnLockTime);
     }
+
+    [Fact]
+    public void StreamsComeBackByteForByteAndANullClearsTheValue()
+    {
+        Storage storage = new Storage("t" + Guid.NewGuid().ToString("N"));
+        byte[] bytes = { 0xFF, 0x00, 0xC3, 0x28, 0x80 };
+        storage.Set("stream", new MemoryStream(bytes));
+        Assert.Equal(bytes, storage.Get<MemoryStream>("stream").ToArray());
+        storage.Set("model", new FavoModel());
+        storage.Set<FavoModel>("model", null);
+        Assert.Null(storage.Get<FavoModel>("model"));
+    }
 }

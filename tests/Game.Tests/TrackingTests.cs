@@ -59,4 +59,11 @@ public class TrackingTests
         AeTracker.OnPayReissue("R2", "com.velsanor.videopoker.chips.10000", 1);
         Assert.Equal(chips + 10000, UserModel.Instance.Chip);
     }
+
+    [Fact]
+    public void QueryValuesKeepTheirSeparators()
+    {
+        string url = Http.CreateUrl("http://stats.example/v1/Login", new Dictionary<string, string> { { "ChannelId", "utm_source=ad&x=1#top" }, { "Lang", "English" } });
+        Assert.Equal("?ChannelId=utm_source%3Dad%26x%3D1%23top&Lang=English", new System.Uri(url).Query);
+    }
 }

@@ -59,3 +59,30 @@ public class TrainerTests
         Assert.Contains("CurDealDrawBe/CurTex: DEAL", o);
     }
 }
+
+[Collection("InProcess")]
+public class TrainerRuleTests
+{
+    // The trainer panel shown again while its close still runs stays open.
+    [Fact]
+    public void PanelShownDuringItsCloseStaysOpen()
+    {
+        InProcess.Start();
+        TipNewbieGuide1Controllers.Instance?.Skip();
+        MainController.Instance.NavigateTo("Home");
+        InProcess.Frames(30);
+        UnityEngine.Object.FindObjectsOfType<LevelItemBe>().First(i => i.CurMode != null && i.CurMode.Name == "Jacks or Better").StartPlay();
+        InProcess.Frames(120);
+        PlayFrontBe front = GamePlayBaseControllers.InstanceBase.CurPlayFrontBe;
+        front.EVShow();
+        InProcess.Frames(30);
+        front.EVClose();
+        InProcess.Frames(3);
+        front.EVShow();
+        InProcess.Frames(30);
+        Assert.True(front.CurEVGo.activeSelf);
+        front.EVClose();
+        MainController.Instance.NavigateTo("Home");
+        InProcess.Frames(30);
+    }
+}
