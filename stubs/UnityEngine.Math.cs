@@ -69,6 +69,7 @@ namespace UnityEngine
         public const float PI = (float)Math.PI;
         public static int Abs(int f) => Math.Abs(f);
         public static float Abs(float f) => Math.Abs(f);
+        public static int Min(int a, int b) => Math.Min(a, b);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);

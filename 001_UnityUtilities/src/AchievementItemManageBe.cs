@@ -95,7 +95,7 @@ public class AchievementItemManageBe : MonoBehaviour
         }
         catch (System.Exception exception)
         {
-            exception.Message.ToString();
+            UnityUtilities.Debugger.Error(exception.Message);
         }
     }
 

@@ -45,17 +45,18 @@ public class AchievementProcessBe : MonoBehaviour
     private void ProcessUpdate()
     {
 
-        // Steps about every 0.01 s, but deltaTime covers only one frame. At normal frame rates
-        // this simply runs every other frame, so filling takes about twice as long.
+        // Steps about every 0.01 s, each one by all the time since the step before: the frames
+        // it waited (DelaySet - Delay) and this one.
         if (Delay > 0)
         {
             Delay -= Time.deltaTime;
             return;
         }
+        float stepTime = DelaySet - Delay + Time.deltaTime;
         Delay = DelaySet;
         if (CurValue < TarValue)
         {
-            CurValue += ValueSpeed * Time.deltaTime;
+            CurValue += ValueSpeed * stepTime;
             if (CurValue >= TarValue)
             {
                 CurValue = TarValue;

@@ -31,9 +31,9 @@ public abstract class BaseSceneController : MonoBehaviour
 
     protected virtual void Start()
     {
-        // This uses the device resolution, not the window size. For example, 1920x1080 gives about
-        // 1.78.
-        float ratio = 1f * Screen.currentResolution.width / Screen.currentResolution.height;
+        // This uses the window size, which a windowed game need not share with the device. For
+        // example, 1920x1080 gives about 1.78.
+        float ratio = 1f * Screen.width / Screen.height;
         CanvasScaler[] scalers = FindObjectsOfType<CanvasScaler>();
         if (scalers == null)
         {

@@ -65,6 +65,11 @@ public class EVAwardItemManageBe : MonoBehaviour
         // per-type counts.
         if (GamePlayBaseControllers.CurMode1 == null || GamePlayBaseControllers.CurMode1.ModeBonuItem.Count <= 0 || CurDrawEV == null || CurDrawEV.AwardTypeCount.Count <= 0)
         {
+            // Rows built for an earlier EV are hidden, so none shows a stale count.
+            for (int i = 0; i < EVAwardItemBeList.Count; i++)
+            {
+                EVAwardItemBeList[i].gameObject.SetActive(false);
+            }
             return;
         }
 
@@ -118,8 +123,7 @@ public class EVAwardItemManageBe : MonoBehaviour
             //获取名字
             switch (modeBonuItem.Name)
             {
-                // Names not listed here keep the text from the previous row or call, because the
-                // field is not cleared for each row.
+                // A name not listed here shows as it is written in the config.
                 case "Royal Flush":
                     modeBonuItemName = LanguageService.Instance.GetFromFile("Common", "RoyalFlush", string.Empty);
                     break;
@@ -182,6 +186,9 @@ public class EVAwardItemManageBe : MonoBehaviour
                     break;
                 case "Four 2, 3, or 4 w/A-4":
                     modeBonuItemName = LanguageService.Instance.GetFromFile("Common", "Four23or4wA-4", string.Empty);
+                    break;
+                default:
+                    modeBonuItemName = modeBonuItem.Name;
                     break;
             }
 

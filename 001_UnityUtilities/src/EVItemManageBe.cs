@@ -72,7 +72,7 @@ public class EVItemManageBe : MonoBehaviour
         }
 
         //重设内容大小
-        ContentRectTransform.sizeDelta = new Vector2(ItemWidth, EVManagerBe.DrawEVList.Count * ItemHeight);
+        ContentRectTransform.sizeDelta = new Vector2(ItemWidth, Mathf.Min(EVManagerBe.DrawEVList.Count, EVItemBeList.Count) * ItemHeight);
         //重设内容位置
         ContentRectTransform.localPosition = Vector3.zero;
     }

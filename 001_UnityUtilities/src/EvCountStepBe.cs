@@ -35,6 +35,7 @@ public class EVCountStepBe : MonoBehaviour
             if(UserModel.Instance.EVCount >= 100000)
             {
                 CurText.text = Language.LanguageService.Instance.GetFromFile("Common", "Permanent", "Permanent");
+                CurText.fontSize = 20;
             }
         }
     }
@@ -61,8 +62,8 @@ public class EVCountStepBe : MonoBehaviour
         }
 
         // Checked before CurNumberStep, so from 100000 upward the target is not updated. Font size
-        // 20 is applied only when the label is written, and nothing restores it if the count drops
-        // below the threshold.
+        // 20 is applied with the label, here and in SetTar, and nothing restores it if the count
+        // drops below the threshold.
         if (UserModel.Instance.EVCount >= 100000)
         {
             if (CurText != null && CurText.text != Language.LanguageService.Instance.GetFromFile("Common", "Permanent", "Permanent"))

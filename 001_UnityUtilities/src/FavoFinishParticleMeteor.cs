@@ -47,9 +47,9 @@ public class FavoFinishParticleMeteor : MonoBehaviour
 			this.LifeTime = 1f;
 			return;
 		}
-		// lastTime is reset only after a two-particle burst, so elapsed time keeps growing across
-		// skipped frames and the delay drains faster than real time.
+		// Each frame takes off only the real time since the frame before.
 		float num = Time.realtimeSinceStartup - this.lastTime;
+		this.lastTime = Time.realtimeSinceStartup;
 		this.LifeTime -= num;
 		if (this.particleDelay > 0f)
 		{
@@ -62,7 +62,7 @@ public class FavoFinishParticleMeteor : MonoBehaviour
 			Particle_Star particle = this.ParticleListFree[0];
 			this.ParticleSet(particle);
 			this.ParticleListFree.RemoveAt(0);
-			// With one free particle left, only one is spawned and lastTime is not reset.
+			// With one free particle left, only one is spawned.
 			if (this.ParticleListFree.Count <= 0)
 			{
 				return;

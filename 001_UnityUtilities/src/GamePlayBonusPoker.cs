@@ -499,10 +499,12 @@ public class GamePlayBonusPoker : GamePlayBaseControllers
         {
             AwardType = 5;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe card = CardDeal[i];
-                card.Award();
+                if (assign.Contains(card.Index)) { card.Award(); }
+                else { card.UnAward(); }
             }
         }
         else if (FullHouse())

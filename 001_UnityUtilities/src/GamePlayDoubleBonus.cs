@@ -584,11 +584,18 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
             AwardType = FourOfKindID[2];
             WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            // This branch highlights all five cards.
+            System.Collections.Generic.List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
-                CardBe.Award();
+                if (indexs.Contains(CardBe.Index))
+                {
+                    CardBe.Award();
+                }
+                else
+                {
+                    CardBe.UnAward();
+                }
             }
 
             AchievementModel.Instance.FourKindCount += 1;

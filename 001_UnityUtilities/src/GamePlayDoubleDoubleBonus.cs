@@ -751,12 +751,18 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 7;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            // This tier lights all five cards, kicker included, unlike the other four-of-a-kind
-            // tiers.
+            List<int> TempList = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                TempCardBe.Award();
+                if (TempList.Contains(TempCardBe.Index))
+                {
+                    TempCardBe.Award();
+                }
+                else
+                {
+                    TempCardBe.UnAward();
+                }
             }
         }
         else if (FullHouse())

@@ -329,9 +329,9 @@ public class HomeControllers : BaseSceneController {
                 // Uses the state from the last StoreItemSpecialDetect, so the span can go negative
                 // once EndTime passes until the offer is detected again.
                 StoreItemSpecialTimeLeft = Convert.ToDateTime(curLimitItem.EndTime) - TimeManager.Instance.Now();
-                // Hours drops whole days and fields are not zero-padded: 1 day 2 h 3 min 4 s shows
-                // as "2:3:4".
-                StoreItemSpecialText.text = StoreItemSpecialTimeLeft.Hours + ":" + StoreItemSpecialTimeLeft.Minutes + ":" + StoreItemSpecialTimeLeft.Seconds;
+                // Whole days count in the hours, and fields are not zero-padded: 1 day 2 h 3 min 4 s
+                // shows as "26:3:4".
+                StoreItemSpecialText.text = (int)StoreItemSpecialTimeLeft.TotalHours + ":" + StoreItemSpecialTimeLeft.Minutes + ":" + StoreItemSpecialTimeLeft.Seconds;
             }
             else
             {

@@ -684,7 +684,8 @@ public class MainController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // Before the first scene has loaded there is none to take the key.
+        if (Input.GetKeyDown(KeyCode.Escape) && _loadedScene.ContainsKey(CurrentSceneName))
         {
             _loadedScene[CurrentSceneName].OnBackKeyPressed();
         }

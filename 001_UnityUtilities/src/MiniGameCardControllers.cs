@@ -789,6 +789,9 @@ public class MiniGameCardControllers : BaseSceneController
     /// </summary>
     public void GetWinAmount()
     {
+        // Collect turns off until the next game opens, so a tap or back during the close does
+        // not end the game twice.
+        CollectDisable();
         // Chips are credited only for a positive win, and WinAmount is zeroed after so it is not
         // paid twice.
         if (WinAmount > 0)

@@ -480,6 +480,9 @@ public class MiniGameDiceControllers : BaseSceneController
     /// </summary>
     public void GetWinAmount()
     {
+        // Collect turns off until the next game opens, so a tap or back during the close does
+        // not end the game twice.
+        CollectDisable();
         if (WinAmount > 0)
         {
             UserModel.Instance.Chip += WinAmount;

@@ -52,6 +52,7 @@ public class PayTableControllers : BaseSceneController
     {
         // An empty or unassigned list leaves the popup with no table shown.
         if (ModePayTableBeList == null || ModePayTableBeList.Count <= 0) return;
+        curModePayTableBe = null;
         for (int i = 0; i < ModePayTableBeList.Count; i++)
         {
             ModePayTableBe _item = ModePayTableBeList[i];
@@ -64,8 +65,7 @@ public class PayTableControllers : BaseSceneController
             _item.gameObject.SetActive(false);
         }
 
-        // If no Id matched, curModePayTableBe keeps whatever entry an earlier opening chose, so
-        // that entry is shown again.
+        // If no Id matched, no table is shown.
         if (curModePayTableBe != null)
         {
             curModePayTableBe.gameObject.SetActive(true);

@@ -71,7 +71,7 @@ public class StoreEVItemManageBe : MonoBehaviour
         }
         catch (Exception ex)
         {
-            ex.Message.ToString();
+            UnityUtilities.Debugger.Error(ex.Message);
         }
     }
 

@@ -170,7 +170,7 @@ public class StoreItemManageBe : MonoBehaviour {
         }
         catch (Exception e)
         {
-            e.Message.ToString();
+            UnityUtilities.Debugger.Error(e.Message);
         }
     }
     #endregion

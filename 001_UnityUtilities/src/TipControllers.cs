@@ -59,13 +59,14 @@ public class TipControllers : BaseSceneController
 	{ 
 		Close();
 
-		if (OKAction != null)
-		{
-			OKAction();
-		}
-		// The action is cleared after it runs so it fires at most once, and a later open that sets
-		// no new action does nothing on OK.
+		// The action is cleared before it runs so it fires at most once, and a later open that sets
+		// no new action does nothing on OK; an action that opens another tip keeps that tip's own.
+		Action okAction = OKAction;
 		OKAction = null;
+		if (okAction != null)
+		{
+			okAction();
+		}
 	}
 
 	public void ViewEffect() 

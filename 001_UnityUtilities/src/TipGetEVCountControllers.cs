@@ -14,11 +14,14 @@ public class TipGetEVCountControllers : BaseSceneController
     public UnityEngine.UI.Text AmountTex;
     public static Vector3 IntialPosition;
     public GameObject bgGo;
+    // The amount's size as the scene set it, for ordinary counts.
+    int AmountFontSize;
 
     protected override void Awake() 
 	{ 
 		base.Awake(); 
 		Instance = this; 
+		AmountFontSize = AmountTex.fontSize;
 	} 
  
 	protected override void Start() 
@@ -43,6 +46,7 @@ public class TipGetEVCountControllers : BaseSceneController
         TittleTex.text = Tittle;
         ContentTex.text = Content;
         AmountTex.text    = CurEVCountGet.ToString();
+        AmountTex.fontSize = AmountFontSize;
         // Counts of 100000 or more show the localized "Permanent" text at font size 30. For
         // example, 100000 shows "Permanent" and 99999 shows "99999".
         if (CurEVCountGet>=100000)

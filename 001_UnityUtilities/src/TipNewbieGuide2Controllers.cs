@@ -61,10 +61,11 @@ public class TipNewbieGuide2Controllers : BaseSceneController
  
 		ViewEffect();
 
-        // Each open restarts the 5-second lock. The button and its press and release handlers stay
-        // disabled until Update unlocks them.
+        // Each open restarts the 5-second lock and shows its countdown. The button and its press
+        // and release handlers stay disabled until Update unlocks them.
         IsIKnow = false;
         IKnowTimeLeft = 5;
+        TimeGo.SetActive(true);
         IKnowBtn.interactable = false;
         IKnowBtn.GetComponent< Button_Press>().IsEnable= false;
         IKnowBtn.GetComponent<Button_Release>().IsEnable = false;

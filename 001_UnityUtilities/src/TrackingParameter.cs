@@ -19,8 +19,8 @@ public class TrackingParameter
     {
         return string.Format(
             "{0}={1}",
-            this.Name == null ? string.Empty : System.Uri.EscapeUriString(this.Name),
-            this.Value == null ? string.Empty : System.Uri.EscapeUriString(this.Value));
+            this.Name == null ? string.Empty : System.Uri.EscapeDataString(this.Name),
+            this.Value == null ? string.Empty : System.Uri.EscapeDataString(this.Value));
     }
 
     public static string Build(List<TrackingParameter> parameters = null)

@@ -114,7 +114,7 @@ public class VungleMainManager : MonoBehaviour
         }
         catch (Exception exception)
         {
-            exception.Message.ToString();
+            UnityUtilities.Debugger.Error(exception.Message);
         }
     }
 }

@@ -144,7 +144,7 @@ public class WinnerBe : MonoBehaviour
         transform.DOScale(1.36f, 0.1f * Time.timeScale);
 
         // The panel pops to 1.36, then shrinks to 0 and resets through Intial, which hides it.
-        transform.DOScale(0f, 0.2f * Time.timeScale).SetDelay(0.1f).OnComplete(() =>
+        transform.DOScale(0f, 0.2f * Time.timeScale).SetDelay(0.1f * Time.timeScale).OnComplete(() =>
         {
             Intial();
         });

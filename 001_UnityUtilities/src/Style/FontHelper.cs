@@ -17,6 +17,12 @@ namespace Style {
             Language.LanguageService.Changed += OnChaged;
         }
 
+        // A destroyed text leaves the language event.
+        private void OnDestroy()
+        {
+            Language.LanguageService.Changed -= OnChaged;
+        }
+
         private void Init()
         {
             if (text == null)

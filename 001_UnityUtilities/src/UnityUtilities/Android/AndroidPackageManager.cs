@@ -43,8 +43,8 @@ namespace UnityUtilities.Android
 
         public static void ContactUs(string email, string subject, string body)
         {
-            // The email, subject and body are inserted into the mailto link as given.
-            Application.OpenURL(string.Format("mailto:{0}?subject={1}&body={2}", email, subject, body));
+            // The subject and body are escaped, with spaces as %20, so the mailto link stays whole.
+            Application.OpenURL(string.Format("mailto:{0}?subject={1}&body={2}", email, WWW.EscapeURL(subject, System.Text.Encoding.UTF8).Replace("+", "%20"), WWW.EscapeURL(body, System.Text.Encoding.UTF8).Replace("+", "%20")));
         }
 
         private static bool initContext()
