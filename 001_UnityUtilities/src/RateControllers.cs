@@ -1,4 +1,3 @@
-using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityUtilities;
@@ -87,10 +86,9 @@ public class RateControllers : BaseSceneController
             UserModel.Instance.Country,
             LanguageService.Instance.GetFromFile("Common", "Language", "Language"),
             Application.systemLanguage.ToString());
-        // Subject and body are escaped as the settings' mail link does, with spaces as %20, so
-        // spaces, newlines and ampersands in them keep the mailto link whole.
-        string _url = string.Format("mailto:support@videopoker.example?subject={0}&body={1}", WWW.EscapeURL(subject, Encoding.UTF8).Replace("+", "%20"), WWW.EscapeURL(message, Encoding.UTF8).Replace("+", "%20"));
-        Application.OpenURL(_url);
+        // ContactUs escapes subject and body, so spaces, newlines and ampersands in them keep the
+        // mailto link whole.
+        UnityUtilities.Android.AndroidPackageManager.ContactUs("support@videopoker.example", subject, message);
     }
 
     /// <summary>

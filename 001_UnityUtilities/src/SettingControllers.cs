@@ -3,7 +3,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
-using System.Text;
 /// <summary>
 ///  setting controller.
 /// </summary>
@@ -129,10 +128,9 @@ public class SettingControllers : BaseSceneController
             , UserModel.Instance.Country
             , Language.LanguageService.Instance.GetFromFile("Common", "Language", "Language")
             , Application.systemLanguage.ToString());
-        // EscapeURL encodes spaces as '+', which mail clients show literally in mailto links. Real
-        // '+' characters are already %2B, so only spaces change, e.g. "Video Poker Trainer"
-        // becomes "Video%20Poker%20Trainer".
-        Application.OpenURL(string.Format("mailto:support@pokertrainer.example?subject={0}&body={1}", WWW.EscapeURL(subject, Encoding.UTF8).Replace("+", "%20"), WWW.EscapeURL(body, Encoding.UTF8).Replace("+", "%20")));
+        // ContactUs escapes subject and body, e.g. "Video Poker Trainer" becomes
+        // "Video%20Poker%20Trainer".
+        UnityUtilities.Android.AndroidPackageManager.ContactUs("support@pokertrainer.example", subject, body);
     }
     /// <summary>
     /// Raises the privacy button click event.

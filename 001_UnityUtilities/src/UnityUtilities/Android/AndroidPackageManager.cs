@@ -43,7 +43,9 @@ namespace UnityUtilities.Android
 
         public static void ContactUs(string email, string subject, string body)
         {
-            // The subject and body are escaped, with spaces as %20, so the mailto link stays whole.
+            // The subject and body are escaped so the mailto link stays whole. EscapeURL encodes
+            // spaces as '+', which mail clients show literally in mailto links; real '+'
+            // characters are already %2B, so only spaces change to %20.
             Application.OpenURL(string.Format("mailto:{0}?subject={1}&body={2}", email, WWW.EscapeURL(subject, System.Text.Encoding.UTF8).Replace("+", "%20"), WWW.EscapeURL(body, System.Text.Encoding.UTF8).Replace("+", "%20")));
         }
 
