@@ -203,7 +203,7 @@ public class AchievementModel
     /// </summary>
     public int AchievementRewardCount()
     {
-        int g = 0;
+        int count = 0;
         for (int i = 0; i < AchievementComplete.Count; i++)
         {
             AchievementComplete ac = AchievementComplete[i];
@@ -216,19 +216,19 @@ public class AchievementModel
             // unclaimed still add only 1.
             if (ac.Goal1IsComplete == true && ac.Goal1IsReward == false)
             {
-                g += 1;
+                count += 1;
             }
             else if (ac.Goal2IsComplete == true && ac.Goal2IsReward == false)
             {
-                g += 1;
+                count += 1;
             }
             else if (ac.Goal3IsComplete == true && ac.Goal3IsReward == false)
             {
-                g += 1;
+                count += 1;
             }
         }
 
-        return g;
+        return count;
     }
 
     /// <summary>
