@@ -28,9 +28,9 @@ namespace UnityUtilities.Android
                 try
                 {
 
-                    using (var cls_UnityPlayer = new AndroidJavaClass("com.unityutilites.AndroidNativeToast"))
+                    using (var toastClass = new AndroidJavaClass("com.unityutilites.AndroidNativeToast"))
                     {
-                        _androidNativeToast = cls_UnityPlayer.CallStatic<AndroidJavaObject>("instance");
+                        _androidNativeToast = toastClass.CallStatic<AndroidJavaObject>("instance");
                         _androidNativeToast.Call("setContext", _activityContext);
                     }
                 }

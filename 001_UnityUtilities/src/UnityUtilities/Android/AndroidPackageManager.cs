@@ -77,9 +77,9 @@ namespace UnityUtilities.Android
 
             try
             {
-                using (var cls_UnityPlayer = new AndroidJavaClass("com.unityutilites.AndroidPackageManager"))
+                using (var managerClass = new AndroidJavaClass("com.unityutilites.AndroidPackageManager"))
                 {
-                    _androidPackageManager = cls_UnityPlayer.CallStatic<AndroidJavaObject>("instance");
+                    _androidPackageManager = managerClass.CallStatic<AndroidJavaObject>("instance");
                     _androidPackageManager.Call("setContext", _activityContext);
                     return true;
                 }
