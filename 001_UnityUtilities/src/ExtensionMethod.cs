@@ -18,28 +18,28 @@ public static class ExtensionMethod
     }
 
     #region Fix floating point arithmetic
-    public static bool GreaterThan(this float self, float obj)
+    public static bool GreaterThan(this float self, float other)
     {
-        return self > obj && !self.Equals(obj);
+        return self > other && !self.Equals(other);
     }
 
     /// <summary>
     /// float.Equals treats NaN as equal to NaN, so NaN.GreaterThanOrEquals(NaN) is true where &gt;=
     /// would give false.
     /// </summary>
-    public static bool GreaterThanOrEquals(this float self, float obj)
+    public static bool GreaterThanOrEquals(this float self, float other)
     {
-        return self > obj || self.Equals(obj);
+        return self > other || self.Equals(other);
     }
 
-    public static bool LessThan(this float self, float obj)
+    public static bool LessThan(this float self, float other)
     {
-        return self < obj && !self.Equals(obj);
+        return self < other && !self.Equals(other);
     }
 
-    public static bool LessThanOrEquals(this float self, float obj)
+    public static bool LessThanOrEquals(this float self, float other)
     {
-        return self < obj || self.Equals(obj);
+        return self < other || self.Equals(other);
     }
     #endregion
 }
