@@ -101,7 +101,7 @@ public class ParticleChip : MonoBehaviour
 			{
 				// The stagger grows 0.1 seconds per Index, so chip 3 waits 0.7 seconds and the
 				// chips arrive one after another.
-				this.BezierDelay = 0.4f + (float)this.Index * 0.1f;
+				this.BezierDelay = 0.4f + this.Index * 0.1f;
 				this.ScaleSpeed = Vector3.zero;
 				this.AlphaSpeed = 0f;
 			}

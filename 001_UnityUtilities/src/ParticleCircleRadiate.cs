@@ -73,7 +73,7 @@ public class ParticleCircleRadiate : MonoBehaviour
 		particle.CurScale = new Vector3(1f, 1f, 1f) * UnityEngine.Random.Range(1f, 1.4f);
 		particle.transform.localScale = particle.CurScale;
 		particle.AlphaSpeed = -0.1f;
-		particle.CurAlpha = (float)UnityEngine.Random.Range(0.98f, 1f);
+		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
 		particle.DestroyAction = new Action<Particle_Star>(this.ParticleComplete);
 	}
 

@@ -39,7 +39,7 @@ public class ParticleLineMove : MonoBehaviour
 		this.ParticleStar.Speed = Vector3.zero;
 		// The star starts on the first point and is fully transparent, so only the trail shows.
 		this.ParticleStar.CurPosition = this.PositionList[this.PositionIndex];
-		this.ParticleStar.RotationSpeed = new Vector3(0f, 0f, (float)UnityEngine.Random.Range(400, 600));
+		this.ParticleStar.RotationSpeed = new Vector3(0f, 0f, UnityEngine.Random.Range(400, 600));
 		this.ParticleStar.ScaleSpeed = new Vector3(1f, 1f, 1f) * 0f;
 		this.ParticleStar.CurScale = new Vector3(1f, 1f, 1f);
 		this.ParticleStar.AlphaSpeed = 0f;
@@ -112,7 +112,7 @@ public class ParticleLineMove : MonoBehaviour
 		particle.G = 0f;
 		particle.Speed = Vector3.zero;
 		// The integer Random.Range excludes its maximum, so offsets run from -8 to 7.
-		this.positionShift = new Vector3((float)UnityEngine.Random.Range(-8, 8), (float)UnityEngine.Random.Range(-8, 8), 0f);
+		this.positionShift = new Vector3(UnityEngine.Random.Range(-8, 8), UnityEngine.Random.Range(-8, 8), 0f);
 		particle.CurPosition = this.ParticleStar.CurPosition + this.positionShift;
 		particle.transform.localPosition = particle.CurPosition;
 		particle.RotationSpeed = this.ParticleStar.RotationSpeed;
@@ -123,7 +123,7 @@ public class ParticleLineMove : MonoBehaviour
 		particle.CurScale = this.ParticleStar.CurScale;
 		particle.transform.localScale = particle.CurScale;
 		particle.AlphaSpeed = -0.4f - Mathf.Abs(this.positionShift.y) * 0.1f;
-		particle.CurAlpha = (float)UnityEngine.Random.Range(0.98f, 1f);
+		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
 		particle.DestroyAction = new Action<Particle>(this.ParticleComplete);
 	}
 

@@ -36,8 +36,8 @@ public class ParticleLineRotation : MonoBehaviour
 		this.ParticleStarRotation = 0f;
 		// The angle is divided by pi rather than used as radians, so a full lap takes 2*pi*pi,
 		// about 19.7 units of angle: about 0.99 seconds at 20 units per second.
-		this.ParticleStar.CurPosition = new Vector3(this.Radius * Mathf.Cos(this.ParticleStarRotation / 3.1415927f), this.Radius * Mathf.Sin(this.ParticleStarRotation / 3.1415927f), 0f);
-		this.ParticleStar.RotationSpeed = new Vector3(0f, 0f, (float)UnityEngine.Random.Range(400, 600));
+		this.ParticleStar.CurPosition = new Vector3(this.Radius * Mathf.Cos(this.ParticleStarRotation / Mathf.PI), this.Radius * Mathf.Sin(this.ParticleStarRotation / Mathf.PI), 0f);
+		this.ParticleStar.RotationSpeed = new Vector3(0f, 0f, UnityEngine.Random.Range(400, 600));
 		this.ParticleStar.ScaleSpeed = new Vector3(1f, 1f, 1f) * 0f;
 		this.ParticleStar.CurScale = new Vector3(1f, 1f, 1f);
 		this.ParticleStar.AlphaSpeed = 0f;
@@ -55,7 +55,7 @@ public class ParticleLineRotation : MonoBehaviour
 		this.ParticleStar.LifeTime = 9999f;
 		// Subtracting the angle makes the star move clockwise.
 		this.ParticleStarRotation -= this.ParticleStarRotationSpeedSet * Time.deltaTime;
-		this.ParticleStar.CurPosition = new Vector3(this.Radius * Mathf.Cos(this.ParticleStarRotation / 3.1415927f), this.Radius * Mathf.Sin(this.ParticleStarRotation / 3.1415927f), 0f);
+		this.ParticleStar.CurPosition = new Vector3(this.Radius * Mathf.Cos(this.ParticleStarRotation / Mathf.PI), this.Radius * Mathf.Sin(this.ParticleStarRotation / Mathf.PI), 0f);
 	}
 
 	public void ParticleUpdate()
@@ -95,7 +95,7 @@ public class ParticleLineRotation : MonoBehaviour
 		particle.G = 0f;
 		particle.Speed = Vector3.zero;
 		// Offsets run from -4 to 3 because the integer Range excludes its maximum.
-		this.positionShift = new Vector3((float)UnityEngine.Random.Range(-4, 4), (float)UnityEngine.Random.Range(-4, 4), 0f);
+		this.positionShift = new Vector3(UnityEngine.Random.Range(-4, 4), UnityEngine.Random.Range(-4, 4), 0f);
 		particle.CurPosition = this.ParticleStar.CurPosition + this.positionShift;
 		particle.transform.localPosition = particle.CurPosition;
 		particle.RotationSpeed = this.ParticleStar.RotationSpeed;
@@ -106,7 +106,7 @@ public class ParticleLineRotation : MonoBehaviour
 		particle.CurScale = this.ParticleStar.CurScale;
 		particle.transform.localScale = particle.CurScale;
 		particle.AlphaSpeed = -0.4f - Mathf.Abs(this.positionShift.y) * 0.1f;
-		particle.CurAlpha = (float)UnityEngine.Random.Range(0.98f, 1f);
+		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
 		particle.DestroyAction = new Action<Particle>(this.ParticleComplete);
 	}
 

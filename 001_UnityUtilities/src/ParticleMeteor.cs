@@ -80,7 +80,7 @@ public class ParticleMeteor : MonoBehaviour
 		particle.CurScale = new Vector3(1f, 1f, 1f) * UnityEngine.Random.Range(1f, 1.2f);
 		particle.transform.localScale = particle.CurScale;
 		particle.AlphaSpeed = -0.1f;
-		particle.CurAlpha = (float)UnityEngine.Random.Range(0.98f, 1f);
+		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
 		// Returned to the free list after 1 second of LifeTime.
 		particle.DestroyAction = new Action<Particle_Star>(this.ParticleComplete);
 	}
