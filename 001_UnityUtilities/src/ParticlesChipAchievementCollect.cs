@@ -50,10 +50,10 @@ public class ParticlesChipAchievementCollect : MonoBehaviour {
             _ParticleChip.Delay = UnityEngine.Random.Range(0f, 0.2f);
             _ParticleChip.ExplosionTime = UnityEngine.Random.Range(0.16f, 0.2f);
             float angle = UnityEngine.Random.Range(0, Mathf.PI * 2);
-            float angle1 = UnityEngine.Random.Range(400, 800);
+            float speed = UnityEngine.Random.Range(400, 800);
             // The speed is 0.8 × 400..800, so 320 to 640 units per second in a uniformly random
             // direction.
-            _ParticleChip.Speed = 0.8f * new Vector3(angle1 * Mathf.Cos(angle), angle1 * Mathf.Sin(angle), 0f);
+            _ParticleChip.Speed = 0.8f * new Vector3(speed * Mathf.Cos(angle), speed * Mathf.Sin(angle), 0f);
             // Setting the world position first lets the chip's local coordinates be read back into
             // CurPosition.
             _ParticleChip.gameObject.transform.position = IntialWorldPosition;

@@ -47,8 +47,8 @@ public class ParticlesChipAdCollect : MonoBehaviour {
             float angle = Random.Range(0, Mathf.PI * 2);
             // Speed here is 600 to 800 units per second with no 0.8 factor, so it is faster than
             // the achievement burst.
-            float angle1 = Random.Range(600, 800);
-            _ParticleChip.Speed = new Vector3(angle1 * Mathf.Cos(angle), angle1 * Mathf.Sin(angle), 0f);
+            float speed = Random.Range(600, 800);
+            _ParticleChip.Speed = new Vector3(speed * Mathf.Cos(angle), speed * Mathf.Sin(angle), 0f);
             // With IsWorldPosition off, every chip starts at this object's local origin and
             // IntialWorldPosition is ignored.
             if (IsWorldPosition)

@@ -49,8 +49,8 @@ public class ParticlesChipCollect : MonoBehaviour {
             // and never points down. An empty list skips the loop, so the division is never
             // reached.
             float angle = (Mathf.PI - Mathf.PI / ParticleChipList.Count * (index + 0.5f));
-            float angle1 = Random.Range(600, 800);
-            _ParticleChip.Speed = new Vector3(angle1 * Mathf.Cos(angle), angle1 * Mathf.Sin(angle), 0f);
+            float speed = Random.Range(600, 800);
+            _ParticleChip.Speed = new Vector3(speed * Mathf.Cos(angle), speed * Mathf.Sin(angle), 0f);
             // The start is a fixed local point. The chip's transform is not moved here.
             _ParticleChip.CurPosition = new Vector3(0, -250, 0);
 

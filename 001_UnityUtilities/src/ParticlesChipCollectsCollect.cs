@@ -47,9 +47,9 @@ public class ParticlesChipCollectsCollect : MonoBehaviour
             _ParticleChip.Delay = Random.Range(0f, 0.2f);
             _ParticleChip.ExplosionTime = Random.Range(0.16f, 0.2f);
             float angle = Random.Range(0, Mathf.PI * 2);
-            float angle1 = Random.Range(400, 800);
+            float speed = Random.Range(400, 800);
             // The speed works out to 0.8 × 400..800, which is 320 to 640 units per second.
-            _ParticleChip.Speed = 0.8f * new Vector3(angle1 * Mathf.Cos(angle), angle1 * Mathf.Sin(angle), 0f);
+            _ParticleChip.Speed = 0.8f * new Vector3(speed * Mathf.Cos(angle), speed * Mathf.Sin(angle), 0f);
             _ParticleChip.transform.position = IntialWorldPosition;
             _ParticleChip.CurPosition = _ParticleChip.gameObject.transform.localPosition;
 
