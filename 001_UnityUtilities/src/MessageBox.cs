@@ -17,15 +17,15 @@ public class MessageBox : MonoBehaviour
     {
         // A prefab named "MessageBox" with this component is required. Each call creates a new box
         // and leaves earlier ones in place.
-        MessageBox loadingBar = PrefabManager.Instantiate("MessageBox").GetComponent<MessageBox>();
-        loadingBar.RectTransform.sizeDelta = new Vector2(width, height);
+        MessageBox messageBox = PrefabManager.Instantiate("MessageBox").GetComponent<MessageBox>();
+        messageBox.RectTransform.sizeDelta = new Vector2(width, height);
 
-        loadingBar.Background.color = backgroundColor;
-        loadingBar.Message.fontSize = fontSize;
-        loadingBar.Message.text = message;
-        loadingBar.Message.color = color;
-        loadingBar._duration = duration;
-        loadingBar.transform.SetAsLastSibling();
+        messageBox.Background.color = backgroundColor;
+        messageBox.Message.fontSize = fontSize;
+        messageBox.Message.text = message;
+        messageBox.Message.color = color;
+        messageBox._duration = duration;
+        messageBox.transform.SetAsLastSibling();
     }
 
     private float _duration;
