@@ -72,9 +72,9 @@ public class MoreGameItemManageBe : MonoBehaviour
         // vanish this frame.
         for (int i = ContentRectTransform.childCount - 1; i >= 0; i--)
         {
-            Transform go = ContentRectTransform.GetChild(i);
-            go.gameObject.SetActive(false);
-            GameObject.Destroy(go.gameObject);
+            Transform child = ContentRectTransform.GetChild(i);
+            child.gameObject.SetActive(false);
+            GameObject.Destroy(child.gameObject);
         }
 
         ContentRectTransform.sizeDelta = new Vector2(0, ItemHeight);
@@ -127,9 +127,9 @@ public class MoreGameItemManageBe : MonoBehaviour
             // RecSpriteList must hold at least as many sprites as RecList, in the same order.
             Sprite inSprite = RecSpriteList[i];
 
-            MoreGameItemBe inLevelItemBe = go.GetComponent<MoreGameItemBe>();
-            inLevelItemBe.Id = inId;
-            inLevelItemBe.Intial(i, name, inSprite);
+            MoreGameItemBe inMoreGameItemBe = go.GetComponent<MoreGameItemBe>();
+            inMoreGameItemBe.Id = inId;
+            inMoreGameItemBe.Intial(i, name, inSprite);
         }
 
         // For example, 8 games give 286 * 8 + 40 = 2328 of width.
