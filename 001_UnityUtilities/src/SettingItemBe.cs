@@ -25,7 +25,6 @@ public class SettingItemBe : MonoBehaviour
         // it.
         Set(false);
     }
-    static System.Collections.Generic.Dictionary<string, int> dm;
     /// <summary>
     /// IsReaverse true means a click: flip or trigger the setting, then redraw. Unknown Type values
     /// do nothing.
