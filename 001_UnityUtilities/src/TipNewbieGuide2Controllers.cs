@@ -112,8 +112,8 @@ public class TipNewbieGuide2Controllers : BaseSceneController
         // swipe disappear.
         for (int i = 0; i < ItemList.Count; i++)
         {
-            Transform CurTransform = ItemList[i];
-            CurTransform.gameObject.SetActive(false); 
+            Transform item = ItemList[i];
+            item.gameObject.SetActive(false); 
         }
         ItemList[Index].gameObject.SetActive(true);
     }
