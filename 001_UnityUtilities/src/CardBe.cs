@@ -108,8 +108,8 @@ public class CardBe : MonoBehaviour
             RotationTar = new Vector3(0f, 0f, UnityEngine.Random.Range(-2.0f, 2.0f));
             this.transform.DOLocalRotate(RotationTar, CardBe.LockYTimeDefault, RotateMode.Fast);
             //锁定效果.
-            this.transform.DOScale(0.9f, 0.040000003f);
-            this.transform.DOScale(1f, 0.16000001f).SetDelay(0.040000003f);
+            this.transform.DOScale(0.9f, 0.04f);
+            this.transform.DOScale(1f, 0.16f).SetDelay(0.04f);
 
             this.LockGo.gameObject.SetActive(true);
             
@@ -158,8 +158,8 @@ public class CardBe : MonoBehaviour
         RotationTar = new Vector3(0f, 0f, UnityEngine.Random.Range(-2.0f, 2.0f));
         this.transform.DOLocalRotate(RotationTar, CardBe.LockYTimeDefault, RotateMode.Fast);
         //解锁效果.
-        this.transform.DOScale(0.9f, 0.040000003f);
-        this.transform.DOScale(1f, 0.16000001f).SetDelay(0.040000003f);
+        this.transform.DOScale(0.9f, 0.04f);
+        this.transform.DOScale(1f, 0.16f).SetDelay(0.04f);
 
         this.LockGo.gameObject.SetActive(false);
 
