@@ -389,7 +389,7 @@ public partial class GamePlayBaseControllers : BaseSceneController
 		{
 			TipGameQuitControllers.Tittle = LanguageService.Instance.GetFromFile("Common", "Tip", "TIPS");
 			TipGameQuitControllers.Content = LanguageService.Instance.GetFromFile("Common", "Areleave", "Are you sure to leave?");
-			TipGameQuitControllers.OKAction = (Action)this.OnToHome;
+			TipGameQuitControllers.OKAction = this.OnToHome;
 			TipGameQuitControllers.IntialPosition = Vector3.zero;
 			this.Popup("TipGameQuit");
 		}
