@@ -175,8 +175,7 @@ public partial class GamePlayBaseControllers : BaseSceneController
     /// </summary>
     protected virtual bool CRDAward()
     {
-        bool haveNatural = false;
-        return haveNatural;
+        return false;
     }
 	/// <summary>
 	/// Books one finished round: the play counters, the balloon chips, the win or loss, the
