@@ -371,7 +371,7 @@ public partial class GamePlayBaseControllers : BaseSceneController
 
     public bool StraightFlush()
     {
-        bool bFlush = true;
+        bool bAllHigh = true;
         //花色检查
         for (int i = 0; i < 5; i++)
         {
@@ -384,11 +384,11 @@ public partial class GamePlayBaseControllers : BaseSceneController
         {
             if (CardDeal[i].Card.Value < 10 && CardDeal[i].Card.Value != 1)
             {
-                bFlush = false;
+                bAllHigh = false;
                 break;
             }
         }
-        if (bFlush)
+        if (bAllHigh)
         {
             return true;
         }
@@ -422,18 +422,18 @@ public partial class GamePlayBaseControllers : BaseSceneController
 
     public bool Straight()
     {
-        bool bFlush = true;
+        bool bAllHigh = true;
         for (int i = 0; i < 5; i++)
         {
             if (CardDeal[i].Card.Value < 10 && CardDeal[i].Card.Value != 1)
             {
-                bFlush = false;
+                bAllHigh = false;
                 break;
             }
         }
         // For a high straight, every card is 10 or higher or an ace, and the values must all
         // differ, so the hand is exactly 10, J, Q, K, A.
-        if (bFlush)
+        if (bAllHigh)
         {
             int indexNum = 0;
             for (int i = 0; i < 5; i++)
@@ -1057,7 +1057,7 @@ public partial class GamePlayBaseControllers : BaseSceneController
 
     public bool WildStraight()
     {
-        bool bFlush = true;
+        bool bAllHigh = true;
         for (int i = 0; i < 5; i++)
         {
             // A wild card with a value below 10 still counts as a high card. A non-wild card below
@@ -1066,16 +1066,16 @@ public partial class GamePlayBaseControllers : BaseSceneController
             {
                 if (CardDeal[i].Card.Value == WildValue)
                 {
-                    bFlush = true;
+                    bAllHigh = true;
                 }
                 else
                 {
-                    bFlush = false;
+                    bAllHigh = false;
                     break;
                 }
             }
         }
-        if (bFlush && bFlush)
+        if (bAllHigh)
         {
             int indexNum = 0;
             for (int i = 0; i < 5; i++)
@@ -1312,8 +1312,8 @@ public partial class GamePlayBaseControllers : BaseSceneController
     /// </summary>
     public int GetAssignWildMore(List<int> Holds)
     {
-        int Value = -1;
-        int Suit = 0;
+        int bestIndex = -1;
+        int highestValue = 0;
 
         for (int i = 0; i < 5; i++)
         {
@@ -1321,17 +1321,17 @@ public partial class GamePlayBaseControllers : BaseSceneController
             {
                 if (CardDeal[i].Card.Value == 1)
                 {
-                   Value = i;
-                   return Value;
+                   bestIndex = i;
+                   return bestIndex;
                 }
-                if (CardDeal[i].Card.Value >= Suit)
+                if (CardDeal[i].Card.Value >= highestValue)
                 {
-                    Suit = CardDeal[i].Card.Value;
-                    Value = i;
+                    highestValue = CardDeal[i].Card.Value;
+                    bestIndex = i;
                 }
             }
         }
-        return Value;
+        return bestIndex;
     }
     #endregion
 
@@ -1361,7 +1361,7 @@ public partial class GamePlayBaseControllers : BaseSceneController
 
     public bool StraightFlush_N()
     {
-        bool bFlush = true;
+        bool bAllHigh = true;
         //花色检查
         for (int i = 0; i < 5; i++)
         {
@@ -1374,11 +1374,11 @@ public partial class GamePlayBaseControllers : BaseSceneController
         {
             if (CardDealNatural[i].Value < 10 && CardDealNatural[i].Value != 1)
             {
-                bFlush = false;
+                bAllHigh = false;
                 break;
             }
         }
-        if (bFlush)
+        if (bAllHigh)
         {
             return true;
         }
@@ -1409,16 +1409,16 @@ public partial class GamePlayBaseControllers : BaseSceneController
 
     public bool Straight_N()
     {
-        bool bFlush = true;
+        bool bAllHigh = true;
         for (int i = 0; i < 5; i++)
         {
             if (CardDealNatural[i].Value < 10 && CardDealNatural[i].Value != 1)
             {
-                bFlush = false;
+                bAllHigh = false;
                 break;
             }
         }
-        if (bFlush)
+        if (bAllHigh)
         {
             int indexNum = 0;
             for (int i = 0; i < 5; i++)
