@@ -214,18 +214,18 @@ public class GamePlayJackOrBetterControllers : GamePlayBaseControllers
         // in none.
         for (int i = 0; i < 13; i++)
         {
-            CardStatistics cardStatistics = new CardStatistics();
-            cardStatistics.Value = i + 1;
-            cardStatistics.Count = 0;
-            CardStatisticsAll.Add(cardStatistics);
-            CardStatistics cardStatistics2 = new CardStatistics();
-            cardStatistics2.Value = i + 1;
-            cardStatistics2.Count = 0;
-            CardStatisticsKeep.Add(cardStatistics2);
-            CardStatistics cardStatistics3 = new CardStatistics();
-            cardStatistics3.Value = i + 1;
-            cardStatistics3.Count = 0;
-            CardStatisticsDraw.Add(cardStatistics3);
+            CardStatistics allStatistics = new CardStatistics();
+            allStatistics.Value = i + 1;
+            allStatistics.Count = 0;
+            CardStatisticsAll.Add(allStatistics);
+            CardStatistics keepStatistics = new CardStatistics();
+            keepStatistics.Value = i + 1;
+            keepStatistics.Count = 0;
+            CardStatisticsKeep.Add(keepStatistics);
+            CardStatistics drawStatistics = new CardStatistics();
+            drawStatistics.Value = i + 1;
+            drawStatistics.Count = 0;
+            CardStatisticsDraw.Add(drawStatistics);
         }
         for (int i = 0; i < 13; i++)
         {
@@ -253,9 +253,9 @@ public class GamePlayJackOrBetterControllers : GamePlayBaseControllers
         }
         // The order comes from CardStatisticsCompareByCount and survives the removal of empty
         // buckets below.
-        CardStatisticsAll.Sort(new System.Comparison<CardStatistics>(CardStatisticsCompareByCount));
-        CardStatisticsKeep.Sort(new System.Comparison<CardStatistics>(CardStatisticsCompareByCount));
-        CardStatisticsDraw.Sort(new System.Comparison<CardStatistics>(CardStatisticsCompareByCount));
+        CardStatisticsAll.Sort(CardStatisticsCompareByCount);
+        CardStatisticsKeep.Sort(CardStatisticsCompareByCount);
+        CardStatisticsDraw.Sort(CardStatisticsCompareByCount);
         // Walks down from 12 so RemoveAt only shifts entries already visited. All three lists
         // start with 13 entries, so index i exists in each at every step.
         for (int i = 12; i >= 0; i--)
