@@ -10,9 +10,6 @@ using DG.Tweening;
 /// </summary>
 public class GamePlayTensorBetterControllers : GamePlayBaseControllers {
     public static GamePlayTensorBetterControllers Instance;
-    public GamePlayTensorBetterControllers()
-        : base() {
-    }
     protected override void Awake() {
         base.Awake();
         Instance = this;
