@@ -298,7 +298,7 @@ public class MiniGameCardControllers : BaseSceneController
 
         // Rounds reset on every open, while WinAmount is kept as set by the caller before OnView.
         GameCount = GameCountDefault;
-        Tex_Count.text = LanguageService.Instance.GetFromFile("Common", "Surplus", "Surplus:", new object[0]) + GameCount.ToString();//Surplus:
+        Tex_Count.text = LanguageService.Instance.GetFromFile("Common", "Surplus", "Surplus:") + GameCount.ToString();//Surplus:
         // The three panels show the current win and the two possible results, e.g. 100 shows 100,
         // 200 and 400.
         WinAmountRefresh();
@@ -450,7 +450,7 @@ public class MiniGameCardControllers : BaseSceneController
         // The round count drops before the draw, so the Surplus text already shows the rounds left
         // after this guess.
         GameCount--;
-        Tex_Count.text = LanguageService.Instance.GetFromFile("Common", "Surplus", "Surplus:", new object[0]) + GameCount.ToString();//Surplus:
+        Tex_Count.text = LanguageService.Instance.GetFromFile("Common", "Surplus", "Surplus:") + GameCount.ToString();//Surplus:
         // Random.Range on ints excludes the upper bound, so any index of the remaining deck can be
         // picked. Removing the card means it cannot come up again this session.
         Card TempCard = CardNotDeal[Random.Range(0, CardNotDeal.Count)];
