@@ -31,8 +31,6 @@ public class EVAwardItemManageBe : MonoBehaviour
     private float ItemWidth = 460f;
     private float ItemHeight = 40f;
 
-    private static Dictionary<string, int> dh;
-
     private string modeBonuItemName = string.Empty;
     private void Awake()
     {
