@@ -22,15 +22,15 @@ public class ModePayTableBe : MonoBehaviour
             float inAmount = PayTableControllers.CurMode1.ModeBonuItem[j].Amount;
             inAmount = inAmount / (1 * 1);
 
-            Text curName = null;
+            Text amountTex = null;
             // Child objects Value{k}/Amount{j+1} must exist for every bonus item in each of the
             // five modes.
-            curName = transform.FindChild(string.Format(@"Value1/Amount{0}", j + 1)).GetComponent<Text>();
-            if (curName != null)
+            amountTex = transform.FindChild(string.Format(@"Value1/Amount{0}", j + 1)).GetComponent<Text>();
+            if (amountTex != null)
             {
                 // With "#.##", up to two decimals are shown and a zero amount prints as an empty
                 // string.
-                curName.text = inAmount.ToString("#.##");
+                amountTex.text = inAmount.ToString("#.##");
             }
         }
 
@@ -39,11 +39,11 @@ public class ModePayTableBe : MonoBehaviour
             float inAmount = PayTableControllers.CurMode2.ModeBonuItem[j].Amount;
             inAmount = inAmount / (2 * 1);
 
-            Text curName = null;
-            curName = transform.FindChild(string.Format(@"Value2/Amount{0}", j + 1)).GetComponent<Text>();
-            if (curName != null)
+            Text amountTex = null;
+            amountTex = transform.FindChild(string.Format(@"Value2/Amount{0}", j + 1)).GetComponent<Text>();
+            if (amountTex != null)
             {
-                curName.text = inAmount.ToString("#.##");
+                amountTex.text = inAmount.ToString("#.##");
             }
         }
 
@@ -52,11 +52,11 @@ public class ModePayTableBe : MonoBehaviour
             float inAmount = PayTableControllers.CurMode3.ModeBonuItem[j].Amount;
             inAmount = inAmount / (3 * 1);
 
-            Text curName = null;
-            curName = transform.FindChild(string.Format(@"Value3/Amount{0}", j + 1)).GetComponent<Text>();
-            if (curName != null)
+            Text amountTex = null;
+            amountTex = transform.FindChild(string.Format(@"Value3/Amount{0}", j + 1)).GetComponent<Text>();
+            if (amountTex != null)
             {
-                curName.text = inAmount.ToString("#.##");
+                amountTex.text = inAmount.ToString("#.##");
             }
         }
 
@@ -65,11 +65,11 @@ public class ModePayTableBe : MonoBehaviour
             float inAmount = PayTableControllers.CurMode4.ModeBonuItem[j].Amount;
             inAmount = inAmount / (4 * 1);
 
-            Text curName = null;
-            curName = transform.FindChild(string.Format(@"Value4/Amount{0}", j + 1)).GetComponent<Text>();
-            if (curName != null)
+            Text amountTex = null;
+            amountTex = transform.FindChild(string.Format(@"Value4/Amount{0}", j + 1)).GetComponent<Text>();
+            if (amountTex != null)
             {
-                curName.text = inAmount.ToString("#.##");
+                amountTex.text = inAmount.ToString("#.##");
             }
         }
 
@@ -78,11 +78,11 @@ public class ModePayTableBe : MonoBehaviour
             float inAmount = PayTableControllers.CurMode5.ModeBonuItem[j].Amount;
             inAmount = inAmount / (5 * 1);
 
-            Text curName = null;
-            curName = transform.FindChild(string.Format(@"Value5/Amount{0}", j + 1)).GetComponent<Text>();
-            if (curName != null)
+            Text amountTex = null;
+            amountTex = transform.FindChild(string.Format(@"Value5/Amount{0}", j + 1)).GetComponent<Text>();
+            if (amountTex != null)
             {
-                curName.text = inAmount.ToString("#.##");
+                amountTex.text = inAmount.ToString("#.##");
             }
         }
     }
