@@ -48,12 +48,12 @@ public class FavoFinishParticleMeteor : MonoBehaviour
 			return;
 		}
 		// Each frame takes off only the real time since the frame before.
-		float num = Time.realtimeSinceStartup - this.lastTime;
+		float elapsed = Time.realtimeSinceStartup - this.lastTime;
 		this.lastTime = Time.realtimeSinceStartup;
-		this.LifeTime -= num;
+		this.LifeTime -= elapsed;
 		if (this.particleDelay > 0f)
 		{
-			this.particleDelay -= num;
+			this.particleDelay -= elapsed;
 			return;
 		}
 		this.particleDelay = this.particleDelaySet;
@@ -101,7 +101,7 @@ public class FavoFinishParticleMeteor : MonoBehaviour
 		particle.CurScale = new Vector3(1f, 1f, 1f) * UnityEngine.Random.Range(this.ScaleRange.x, this.ScaleRange.y);
 		particle.transform.localScale = particle.CurScale;
 		particle.AlphaSpeed = -0.1f;
-		particle.CurAlpha = (float)UnityEngine.Random.Range(0.98f, 1f);
+		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
 		// Hands the particle back to the free list when its LifeTime ends.
 		particle.DestroyAction = new Action<Particle_Star>(this.ParticleComplete);
 	}
