@@ -26,16 +26,13 @@ public class LevelEffectBe : MonoBehaviour
         {
             // Reuses the particles already in the list rather than spawning new ones; inactive
             // ones are turned on and parented here.
-            GameObject newGameOb = null;
-            Particle curParticle = null;
+            Particle curParticle = ParticleList[i];
+            GameObject particleGo = curParticle.gameObject;
 
-            curParticle = ParticleList[i] as Particle;
-            newGameOb = curParticle.gameObject;
-
-            if (!newGameOb.gameObject.activeSelf)
+            if (!particleGo.activeSelf)
             {
-                newGameOb.gameObject.SetActive(true);
-                newGameOb.transform.SetParent(gameObject.transform, false);
+                particleGo.SetActive(true);
+                particleGo.transform.SetParent(gameObject.transform, false);
             }
 
             curParticle.Intial();
