@@ -68,15 +68,15 @@ public class LevelItemManageBe : MonoBehaviour
             // no favourites tile is made.
             if (i == 2)
             {
-                GameObject go1 = GameObject.Instantiate(ItemGo);
-                go1.transform.SetParent(ContentRectTransform, false);
-                go1.transform.localPosition = curPosotion;
+                GameObject favoGo = GameObject.Instantiate(ItemGo);
+                favoGo.transform.SetParent(ContentRectTransform, false);
+                favoGo.transform.localPosition = curPosotion;
                 curPosotion = curPosotion + new Vector2(ItemWidth, 0);
 
-                LevelItemBe inLevelItemBe = go1.GetComponent<LevelItemBe>();
+                LevelItemBe favoLevelItemBe = favoGo.GetComponent<LevelItemBe>();
                 // 8 is a fixed index passed to IntialFavo, not a list position. It sets that
                 // tile's effect delay.
-                inLevelItemBe.IntialFavo(8, Icon_Favo);
+                favoLevelItemBe.IntialFavo(8, Icon_Favo);
             }
 
             Mode mode = Modes[i];
@@ -119,10 +119,10 @@ public class LevelItemManageBe : MonoBehaviour
                     break;
             }
 
-            LevelItemBe inLevelItemBe2 = go.GetComponent<LevelItemBe>();
-            inLevelItemBe2.CurMode = mode;
+            LevelItemBe levelItemBe = go.GetComponent<LevelItemBe>();
+            levelItemBe.CurMode = mode;
             // CurMode is set before Intial because Intial reads it.
-            inLevelItemBe2.Intial(i, inSprite);
+            levelItemBe.Intial(i, inSprite);
         }
         
         // The width has one slot per mode, plus the favourites slot, plus 40 of padding. For
