@@ -227,8 +227,7 @@ public class FavoBoxOpenManagers:MonoBehaviour
             // Drawing without replacement means two other boxes get one collectible and one chip
             // amount. With a third other box, Random.Range(0, 0) returns 0 and indexing the empty
             // list throws.
-            List<int> RewardTypes = new List<int>(){0,1};
-            List<int> RewardTypeList = RewardTypes;
+            List<int> RewardTypeList = new List<int>(){0,1};
             for (int i = 0; i < FavoBoxResultList.Count; i++)
             {
                 if (i == CurIndex)
