@@ -339,7 +339,7 @@ public class AchievementItemBe : MonoBehaviour
         }
         // The clone keeps the old look, slides off to the left and is destroyed; the real row is
         // refreshed and slides in from the right.
-        oldAchievementGo = Instantiate(gameObject) as GameObject;
+        oldAchievementGo = Instantiate(gameObject);
         oldAchievementGo.transform.SetParent(transform.parent, false);
         oldAchievementGo.transform.localPosition = transform.localPosition;
         oldAchievementGo.transform.DOLocalMoveX(-1080, 1).OnComplete(OldAchievementMoveComplete);

@@ -67,7 +67,7 @@ public class AchievementItemManageBe : MonoBehaviour
                 AchievementItem achievementItem = CurAchievement.AchievementItem[i];
                 AchievementComplete achievementComplete = AchievementModel.Instance.AchievementCompleteGetById(achievementItem.Id);
 
-                GameObject itemTarget = Instantiate(ItemGo) as GameObject;
+                GameObject itemTarget = Instantiate(ItemGo);
                 itemTarget.transform.SetParent(ContentRectTransform, false);
                 itemTarget.transform.localPosition = curPosotion;
 
