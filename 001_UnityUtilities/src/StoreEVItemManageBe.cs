@@ -58,7 +58,7 @@ public class StoreEVItemManageBe : MonoBehaviour
             {
                 StoreItem inStoreItem = CurStoreEV.StoreItem[i];
                 var inMarketProduct = MainController.Instance.MarketProductGet(inStoreItem.Id);
-                GameObject ItemGoTemp = Instantiate(ItemGo) as GameObject;
+                GameObject ItemGoTemp = Instantiate(ItemGo);
                 ItemGoTemp.transform.SetParent(ContentRectTransform, false);
                 ItemGoTemp.transform.localPosition = curPosotion;
                 StoreEVItemBe StoreEVItemBeTemp = ItemGoTemp.GetComponent<StoreEVItemBe>();

@@ -104,7 +104,7 @@ public class StoreItemManageBe : MonoBehaviour {
 
             // The video row is always created, even when hidden, so Reset can show or hide it
             // without rebuilding the list.
-            GameObject go = Instantiate(VideoItemGo) as GameObject;
+            GameObject go = Instantiate(VideoItemGo);
 
             go.transform.SetParent(ContentRectTransform, false);
 
@@ -141,7 +141,7 @@ public class StoreItemManageBe : MonoBehaviour {
                 // itself against the IAP product count.
                 UnityUtilities.Models.MarketProduct inMarketProduct = MainController.Instance.MarketProductGet(inStoreItem.Id);
 
-                GameObject GoItem = Instantiate(ItemGo) as GameObject;
+                GameObject GoItem = Instantiate(ItemGo);
 
                 GoItem.transform.SetParent(ContentRectTransform, false);
 
