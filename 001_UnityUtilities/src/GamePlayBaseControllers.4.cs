@@ -8,7 +8,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
     public virtual int Flush_EV(DrawEV drawEV) {
         // Running count for the chosen draw size. Every draw-size branch overwrites it, so any
         // other CardDraw.Count returns 0.
-        int test = 0;
+        int count = 0;
         bool bFlash = true;
         Suit suit = Suit.Spades;
         int drawsuitCount = 0;
@@ -29,21 +29,21 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                 }
             }
             if (!bFlash) {
-                test = 0;
+                count = 0;
             }
             else {
                 // One card to draw: the cards of the kept suit not in CardAll. The CardAll scan
                 // already covers discards, so drawsuitCount is not used here.
-                test = 13;
+                count = 13;
                 for (int i = 0; i < CardAll.Count; i++) {
                     if (CardAll[i].CardSuit == suit) {
-                        test--;
+                        count--;
                     }
                 }
                 // A royal flush or straight flush also fills the flush. Those counts are taken off
                 // so each draw is counted only under its higher award.
-                test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-                test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+                count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+                count -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
         }
         else if (CardDraw.Count == 2) {
@@ -66,14 +66,14 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                 }
             }
             if (!bFlash) {
-                test = 0;
+                count = 0;
             }
             else {
                 // Three kept cards leave 10 of the suit. Discards of that suit come off too. For
                 // example, one discarded card of the suit gives C(9,2) = 36.
-                test = Combination((10 - drawsuitCount), 2);
-                test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-                test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+                count = Combination((10 - drawsuitCount), 2);
+                count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+                count -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
         }
         else if (CardDraw.Count == 3) {
@@ -96,13 +96,13 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                 }
             }
             if (!bFlash) {
-                test = 0;
+                count = 0;
             }
             else {
                 // Two kept cards leave 11 of the suit. The draw must take 3 of what is left.
-                test = Combination((11 - drawsuitCount), 3);
-                test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-                test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+                count = Combination((11 - drawsuitCount), 3);
+                count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+                count -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
         }
         else if (CardDraw.Count == 4) {
@@ -120,13 +120,13 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                 }
             }
             if (!bFlash) {
-                test = 0;
+                count = 0;
             }
             else {
                 // One kept card leaves 12 of the suit. The draw must take 4 of what is left.
-                test = Combination((12 - drawsuitCount), 4);
-                test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-                test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+                count = Combination((12 - drawsuitCount), 4);
+                count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+                count -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
         }
         else if (CardDraw.Count == 5) {
@@ -151,15 +151,15 @@ public partial class GamePlayBaseControllers : BaseSceneController {
             // Each suit is counted on its own: for a suit with d discards, C(13 - d, 5) five-card
             // draws are all that suit. With discards of two spades, one heart, one diamond and one
             // club, that is C(11,5) + 3 * C(12,5) = 462 + 2376 = 2838.
-            test = Combination((13 - spadesuitcount), 5) + Combination((13 - heartsuitcount), 5) + Combination((13 - diasuitcount), 5) + Combination((13 - cloversuitcount), 5);
-            test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-            test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+            count = Combination((13 - spadesuitcount), 5) + Combination((13 - heartsuitcount), 5) + Combination((13 - diasuitcount), 5) + Combination((13 - cloversuitcount), 5);
+            count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+            count -= drawEV.AwardTypeCount[StraightFlushID - 1];
         }
-        return test;
+        return count;
     }
     
     public virtual int Straight_EV(DrawEV drawEV) {
-        int test = 0;
+        int count = 0;
         bool bPossibleEixst = true;
 
         // Each rank becomes a three-character token: "a" plus a two-digit value. Suit is dropped
@@ -200,7 +200,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
             // The count of distinct kept ranks must equal the number of kept cards. A kept pair
             // can never be part of a straight.
             if (CardStatisticsKeep.Count != 4) {
-                test = 0;
+                count = 0;
             }
             else {
                 for (int i = 0; i < EVManagerBe.StraightPS.Count; i++) {
@@ -221,16 +221,16 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                     if (bPossibleEixst == true) {
                         // One missing rank gives 4 cards per fitting pattern, less the discarded
                         // card when it is of that rank.
-                        test += CardDrawString[0] == CardStringPossble ? 3 : 4;
+                        count += CardDrawString[0] == CardStringPossble ? 3 : 4;
                     }
                 }
-                test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-                test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+                count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+                count -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
         }
         else if (CardDraw.Count == 2) {
             if (CardStatisticsKeep.Count != 3) {
-                test = 0;
+                count = 0;
             }
             else {
                 for (int i = 0; i < EVManagerBe.StraightPS.Count; i++) {
@@ -264,16 +264,16 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                         }
                         // Summed over all fitting patterns. Royal and straight flushes are removed
                         // afterwards so they are not counted as plain straights.
-                        test += (4 - adding1) * (4 - adding2);
+                        count += (4 - adding1) * (4 - adding2);
                     }
                 }
-                test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-                test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+                count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+                count -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
         }
         else if (CardDraw.Count == 3) {
             if (CardStatisticsKeep.Count != 2) {
-                test = 0;
+                count = 0;
             }
             else {
                 for (int i = 0; i < EVManagerBe.StraightPS.Count; i++) {
@@ -308,11 +308,11 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                             }
                         }
                         // The product counts every pick of one card from each missing rank.
-                        test += (4 - adding1) * (4 - adding2) * (4 - adding3);
+                        count += (4 - adding1) * (4 - adding2) * (4 - adding3);
                     }
                 }
-                test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-                test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+                count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+                count -= drawEV.AwardTypeCount[StraightFlushID - 1];
             }
         }
         else if (CardDraw.Count == 4) {
@@ -354,11 +354,11 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                             adding4++;
                         }
                     }
-                    test += (4 - adding1) * (4 - adding2) * (4 - adding3) * (4 - adding4);
+                    count += (4 - adding1) * (4 - adding2) * (4 - adding3) * (4 - adding4);
                 }
             }
-            test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-            test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+            count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+            count -= drawEV.AwardTypeCount[StraightFlushID - 1];
         }
         else if (CardDraw.Count == 5) {
             // With nothing kept, every pattern fits. The whole pattern is split into its five rank
@@ -397,31 +397,31 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                     }
                     // For example, if no rank in the pattern was discarded, that pattern adds 4^5
                     // = 1024.
-                    test += (4 - adding1) * (4 - adding2) * (4 - adding3) * (4 - adding4) * (4 - adding5);
+                    count += (4 - adding1) * (4 - adding2) * (4 - adding3) * (4 - adding4) * (4 - adding5);
                 }
             }
-            test -= drawEV.AwardTypeCount[RoyalFlushID - 1];
-            test -= drawEV.AwardTypeCount[StraightFlushID - 1];
+            count -= drawEV.AwardTypeCount[RoyalFlushID - 1];
+            count -= drawEV.AwardTypeCount[StraightFlushID - 1];
         }
-        return test;
+        return count;
     }
     public virtual int ThreeOfKind_EV(DrawEV drawEV) {
-        int test = 0;
+        int count = 0;
         if (CardDraw.Count == 1) {
             if (CardStatisticsKeep.Count == 2 && CardStatisticsKeep[0].Count == 3 && CardStatisticsKeep[1].Count == 1) {
                 // Trips plus a kicker: 47 cards remain. 1 of them makes quads, and 3 match the
                 // kicker for a full house, so 43 leave plain trips. The DrawEV_0 award counts are
                 // then added to this base.
-                test = 43;
+                count = 43;
                 for (int i = 0; i < FourOfKindID.Count; i++) {
-                    test += EVManagerBe.DrawEV_0.AwardTypeCount[FourOfKindID[i] - 1];
+                    count += EVManagerBe.DrawEV_0.AwardTypeCount[FourOfKindID[i] - 1];
                 }
-                test += EVManagerBe.DrawEV_0.AwardTypeCount[FullHouseID - 1];
+                count += EVManagerBe.DrawEV_0.AwardTypeCount[FullHouseID - 1];
             }
             else if (CardStatisticsKeep.Count == 3 && CardStatisticsKeep[0].Count == 2 && CardStatisticsKeep[1].Count == 1 && CardStatisticsKeep[2].Count == 1) {
                 // A kept pair has 2 cards of its rank left, and either one makes trips.
-                test = 2;
-                test -= EVManagerBe.DrawEV_0.AwardTypeCount[ThreeOfKindID - 1];
+                count = 2;
+                count -= EVManagerBe.DrawEV_0.AwardTypeCount[ThreeOfKindID - 1];
             }
         }
         else if (CardDraw.Count == 2) {
@@ -447,11 +447,11 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                 // discarded copy: C(2,1) * C(45,1) = 90. For a kept single with no discarded copy:
                 // C(3,2) * C(44,0) = 3.
                 cntsame = Combination(4 - sameall, 3 - CardStatisticsKeep[i].Count) * Combination(43 + sameall, CardStatisticsKeep[i].Count - 1);
-                test += cntsame;
+                count += cntsame;
             }
             // Draws that also pair the leftover cards are full houses. They are counted under that
             // award instead.
-            test -= drawEV.AwardTypeCount[FullHouseID - 1];
+            count -= drawEV.AwardTypeCount[FullHouseID - 1];
         }
         else if (CardDraw.Count == 3) {
             if (CardStatisticsKeep.Count == 1 && CardStatisticsKeep[0].Count == 2) {
@@ -487,7 +487,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                         win = 0;
                     }
                 }
-                test = win;
+                count = win;
             }
             else if (CardStatisticsKeep.Count == 2 && CardStatisticsKeep[0].Count == 1 && CardStatisticsKeep[1].Count == 1) {
                 int cntsame1 = 0;
@@ -528,8 +528,8 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                         ansmid++;
                     }               
                 }
-                 test = ans1 + ans2 + ansloser + ansmid;
-                 test -= drawEV.AwardTypeCount[FullHouseID - 1];
+                 count = ans1 + ans2 + ansloser + ansmid;
+                 count -= drawEV.AwardTypeCount[FullHouseID - 1];
             }
         }
         else if (CardDraw.Count == 4) {
@@ -615,8 +615,8 @@ public partial class GamePlayBaseControllers : BaseSceneController {
             }
             // Each such rank adds 44: its 3 remaining copies plus one card from the other 44.
             ans3 = (drawans + drawans2 + drawans3 + drawans4) * 44;
-            test = ans1 + ans2 + ans3;
-            test -= drawEV.AwardTypeCount[FullHouseID - 1];
+            count = ans1 + ans2 + ans3;
+            count -= drawEV.AwardTypeCount[FullHouseID - 1];
         }
         else if (CardDraw.Count == 5) {
             int cntsame1 = 0;
@@ -627,16 +627,16 @@ public partial class GamePlayBaseControllers : BaseSceneController {
             }
             // An unseen rank gives C(4,3) * C(43,2) = 4 * 903 = 3612. A rank discarded once gives
             // C(3,3) * C(44,2) = 946. Ranks discarded twice or more add nothing.
-            test = (13 - CardStatisticsDraw.Count) * 3612 + cntsame1 * 946;
+            count = (13 - CardStatisticsDraw.Count) * 3612 + cntsame1 * 946;
             // Draws that also hold a pair are full houses. They are counted under that award
             // instead.
-            test -= drawEV.AwardTypeCount[FullHouseID - 1];
+            count -= drawEV.AwardTypeCount[FullHouseID - 1];
 
         }
-        return test;
+        return count;
     }
     public virtual int TwoPair_EV(DrawEV drawEV) {
-        int test = 0;
+        int count = 0;
         for (int p = 1; p <= 13; p++) {
             for (int q = p + 1; q <= 13; q++) {
                 for (int k = 1; k <= 13; k++) {
@@ -645,12 +645,12 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                         final[p - 1] = 2;
                         final[q - 1] = 2;
                         final[k - 1] = 1;
-                        test += EVFinalCount(final);
+                        count += EVFinalCount(final);
                     }
                 }
             }
         }
-        return test;
+        return count;
     }
     public virtual int JacksOrBetter_EV(DrawEV drawEV) {
         return OnePairCount(11);
@@ -681,22 +681,22 @@ public partial class GamePlayBaseControllers : BaseSceneController {
     }
     // Four cards of a value in low..high and a kicker in kickerLow..kickerHigh.
     int FourOfKindCount(int low, int high, int kickerLow, int kickerHigh) {
-        int test = 0;
+        int count = 0;
         for (int v = low; v <= high; v++) {
             for (int k = kickerLow; k <= kickerHigh; k++) {
                 if (k != v) {
                     int[] final = new int[13];
                     final[v - 1] = 4;
                     final[k - 1] = 1;
-                    test += EVFinalCount(final);
+                    count += EVFinalCount(final);
                 }
             }
         }
-        return test;
+        return count;
     }
     // One pair of aces or of low..K, and three single cards of other values.
     int OnePairCount(int low) {
-        int test = 0;
+        int count = 0;
         for (int p = 1; p <= 13; p++) {
             if (p != 1 && p < low) {
                 continue;
@@ -710,19 +710,19 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                             final[a - 1] = 1;
                             final[b - 1] = 1;
                             final[c - 1] = 1;
-                            test += EVFinalCount(final);
+                            count += EVFinalCount(final);
                         }
                     }
                 }
             }
         }
-        return test;
+        return count;
     }
     // Draws ending with final[v - 1] cards of each value v, so with exactly this hand shape and
     // no higher hand: per value, the unseen cards of it choose the ones still to come.
     int EVFinalCount(int[] final) {
-        int test = 1;
-        for (int v = 1; v <= 13 && test > 0; v++) {
+        int count = 1;
+        for (int v = 1; v <= 13 && count > 0; v++) {
             int keep = 0;
             int all = 0;
             for (int i = 0; i < CardStatisticsKeep.Count; i++) {
@@ -735,8 +735,8 @@ public partial class GamePlayBaseControllers : BaseSceneController {
                     all = CardStatisticsAll[i].Count;
                 }
             }
-            test = final[v - 1] < keep ? 0 : test * Combination(4 - all, final[v - 1] - keep);
+            count = final[v - 1] < keep ? 0 : count * Combination(4 - all, final[v - 1] - keep);
         }
-        return test;
+        return count;
     }
 }
