@@ -948,7 +948,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 			// discarded.
 			res_2 = Combination(3 - d1, 2);
 			int r1 = (13 - CardStatisticsAll.Count) * 6;//Outs
-			int e1 = 0, e2 = 0, e3 = 0, e4 = 0, f1 = 0, f2 = 0, f3 = 0, f4 = 0, g0 = 0;//point
+			int e1 = 0, e2 = 0, e3 = 0, e4 = 0, f1 = 0, f2 = 0, f3 = 0, f4 = 0, e5 = 0;//point
 			for (int i = 0; i < CardStatisticsDraw.Count; i++) {
 				if (CardStatisticsDraw[i].Value == CardKeep[0].Value) {
 					e1 = CardStatisticsDraw[i].Count;
@@ -963,7 +963,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 					e4 = CardStatisticsDraw[i].Count;
 				}
 				if (CardStatisticsDraw[i].Value == CardDraw[3].Value) {
-					g0 = CardStatisticsDraw[i].Count;
+					e5 = CardStatisticsDraw[i].Count;
 				}
 			}
 			// f1..f4: pairs of each discarded card's value, split among its e copies; doubled here and
@@ -995,13 +995,13 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 					f3 = Combination(4 - e4, 2) * 2 / e4;
 				}
 			}
-			if (g0 >= 3) {
+			if (e5 >= 3) {
 				f4 = 0;
 			} else {
 				if (CardDraw[3].Value == CardStatisticsKeep[0].Value) {
 					f4 = 0;
 				} else {
-					f4 = Combination(4 - g0, 2) * 2 / g0;
+					f4 = Combination(4 - e5, 2) * 2 / e5;
 				}
 			}
 			if (e1 > 1) {
@@ -1026,7 +1026,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 				if (CardDraw[2].Value != CardStatisticsKeep[0].Value && e4 == 1) {
 					z5 = 1;
 				}
-				if (CardDraw[3].Value != CardStatisticsKeep[0].Value && g0 == 1) {
+				if (CardDraw[3].Value != CardStatisticsKeep[0].Value && e5 == 1) {
 					z6 = 1;
 				}
 				res_3 = z1 * (z2 + z3 + z4 + z5 + z6);
