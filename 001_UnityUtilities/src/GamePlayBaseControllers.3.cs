@@ -465,7 +465,7 @@ public partial class GamePlayBaseControllers : BaseSceneController {
 				b1 = true;
 			}
 		}
-		// One wild is enough when at least one card is K or A. Line 438 sets b1 for a wild too if
+		// One wild is enough when at least one card is K or A. The loop above sets b1 for a wild too if
 		// WildValue is 1 or 13.
 		if (a1 == 1 || (a1 == 0 && a2 == 1 && b1) || a2 == 2) {
 			return true;
