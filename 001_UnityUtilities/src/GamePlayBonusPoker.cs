@@ -312,7 +312,7 @@ public class GamePlayBonusPoker : GamePlayBaseControllers
                 card.LockHintStart();
                 AutomaticHoldPokerCount++;
             }
-            AchievementModel.Instance.FourKindCount += (1);
+            AchievementModel.Instance.FourKindCount += 1;
             AchievementModel.Instance.FourKindCountDetect();
         }
         else if (FourOfKind234())
@@ -325,7 +325,7 @@ public class GamePlayBonusPoker : GamePlayBaseControllers
                 card.LockHintStart();
                 AutomaticHoldPokerCount++;
             }
-            AchievementModel.Instance.FourKindCount += (1);
+            AchievementModel.Instance.FourKindCount += 1;
             AchievementModel.Instance.FourKindCountDetect();
         }
         else if (FourOfKind5ToK())
@@ -338,7 +338,7 @@ public class GamePlayBonusPoker : GamePlayBaseControllers
                 card.LockHintStart();
                 AutomaticHoldPokerCount++;
             }
-            AchievementModel.Instance.FourKindCount += (1);
+            AchievementModel.Instance.FourKindCount += 1;
             AchievementModel.Instance.FourKindCountDetect();
         }
         else if (FullHouse())
