@@ -447,53 +447,53 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
     /// </summary>
     protected override bool CRDAward()
     {
-        bool b = false;
+        bool isAward = false;
 
         if (RoyalFlush_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (StraightFlush_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (FourOfKindA_N())//A 1111
         {
-            b = true;
+            isAward = true;
         }
         else if (FourOfKind234_N())// 2 3 4 different)
         {
-            b = true;
+            isAward = true;
         }
         else if (FourOfKind5ToK_N())// 5 -K different
         {
-            b = true;
+            isAward = true;
         }
         else if (FullHouse_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (Flush_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (Straight_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (ThreeOfKind_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (TwoPair_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (JacksOrBetter_N())
         {
-            b = true;
+            isAward = true;
         }
-        return b;
+        return isAward;
     }
     protected override void Award()
     {
