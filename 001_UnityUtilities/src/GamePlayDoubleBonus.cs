@@ -223,20 +223,20 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         // range is never counted.
         for (int i = 0; i < 13; i++)
         {
-            CardStatistics cardStatistics = new CardStatistics();
-            cardStatistics.Value = i + 1;
-            cardStatistics.Count = 0;
-            CardStatisticsAll.Add(cardStatistics);
+            CardStatistics allStatistics = new CardStatistics();
+            allStatistics.Value = i + 1;
+            allStatistics.Count = 0;
+            CardStatisticsAll.Add(allStatistics);
 
-            CardStatistics cardStatistics1 = new CardStatistics();
-            cardStatistics1.Value = i + 1;
-            cardStatistics1.Count = 0;
-            CardStatisticsKeep.Add(cardStatistics1);
+            CardStatistics keepStatistics = new CardStatistics();
+            keepStatistics.Value = i + 1;
+            keepStatistics.Count = 0;
+            CardStatisticsKeep.Add(keepStatistics);
 
-            CardStatistics cardStatistics2 = new CardStatistics();
-            cardStatistics2.Value = i + 1;
-            cardStatistics2.Count = 0;
-            CardStatisticsDraw.Add(cardStatistics2);
+            CardStatistics drawStatistics = new CardStatistics();
+            drawStatistics.Value = i + 1;
+            drawStatistics.Count = 0;
+            CardStatisticsDraw.Add(drawStatistics);
         }
         for (int i = 0; i < 13; i++)
         {
