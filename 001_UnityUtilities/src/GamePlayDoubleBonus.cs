@@ -51,7 +51,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
     protected override void GameIntial()
     {
         // This is assigned before base.GameIntial() so base initialisation already sees it.
-        GamePlayBaseControllers.WildValue = -99;
+        WildValue = -99;
 
         base.GameIntial();
 
@@ -504,7 +504,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
 
             // Payout is bet base times the row Amount. For example, ChipBetBase 5 with Amount 50
             // gives 250.
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             if (CurMode.ModeBonuItem[AwardType - 1].IsJackpot)
             {
                 // The jackpot is added only here, and only when the royal flush row is flagged
@@ -524,7 +524,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (StraightFlush())
         {
             AwardType = 2;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -538,7 +538,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FourOfKindA())//A 1111
         {
             AwardType = FourOfKindID[0];
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             System.Collections.Generic.List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -562,7 +562,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind234())// 2 3 4 different)
         {
             AwardType = FourOfKindID[1];
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             System.Collections.Generic.List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -582,7 +582,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind5ToK())// 5 -K different
         {
             AwardType = FourOfKindID[2];
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             System.Collections.Generic.List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
@@ -604,7 +604,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FullHouse())
         {
             AwardType = 6;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -616,7 +616,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (Flush())
         {
             AwardType = 7;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -629,7 +629,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (Straight())
         {
             AwardType = 8;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -642,7 +642,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         {
             // Three of a kind, two pair and jacks-or-better update no achievement counters.
             AwardType = 9;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             System.Collections.Generic.List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -660,7 +660,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (TwoPair())
         {
             AwardType = 10;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             System.Collections.Generic.List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -678,7 +678,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (JacksOrBetter())
         {
             AwardType = 11;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             System.Collections.Generic.List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
