@@ -575,62 +575,62 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
     /// </summary>
     protected override bool CRDAward()
     {
-        bool TempBool = false;
+        bool isAward = false;
 
         if (RoyalFlush_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (StraightFlush_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKindAandATo4_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKind2To4AndATo4_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKindAand5ToK_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKind2To4And5ToK_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKind5ToK_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FullHouse_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (Flush_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (Straight_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (ThreeOfKind_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (TwoPair_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (JacksOrBetter_N())
         {
-            TempBool = true;
+            isAward = true;
         }
 
-        return TempBool;
+        return isAward;
     }
 
     /// <summary>
