@@ -89,35 +89,35 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
 
         for (int i = 0; i < EVManagerBe.DrawEVList.Count; i++)
         {
-            DrawEV TempDarwEV = EVManagerBe.DrawEVList[i];
+            DrawEV drawEV = EVManagerBe.DrawEVList[i];
 
             // Drawing nothing keeps the dealt hand, so its single outcome is scored. That entry is
             // also kept as DrawEV_0 for later comparison.
-            if (TempDarwEV.DrawIndex.Count == 0)
+            if (drawEV.DrawIndex.Count == 0)
             {
-                EVDraw_0(TempDarwEV);
-                EVManagerBe.DrawEV_0 = TempDarwEV;
+                EVDraw_0(drawEV);
+                EVManagerBe.DrawEV_0 = drawEV;
             }
-            else if (TempDarwEV.DrawIndex.Count == 1)
+            else if (drawEV.DrawIndex.Count == 1)
             {
                 // Every draw of one to five cards goes through the same counting path.
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 2)
+            else if (drawEV.DrawIndex.Count == 2)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 3)
+            else if (drawEV.DrawIndex.Count == 3)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 4)
+            else if (drawEV.DrawIndex.Count == 4)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 5)
+            else if (drawEV.DrawIndex.Count == 5)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
         }
 
