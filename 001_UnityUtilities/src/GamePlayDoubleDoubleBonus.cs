@@ -421,10 +421,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKindAand2To4())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -436,10 +436,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind2To4andATo4())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -450,10 +450,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKindAand5ToK())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -464,10 +464,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind2To4and5ToK())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -478,10 +478,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind5ToK())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -533,10 +533,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         {
             // Three of a kind, two pair and jacks or better lock cards but update no achievement
             // counter.
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -544,10 +544,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (TwoPair())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -555,10 +555,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (JacksOrBetter())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -675,11 +675,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
 
             // Only the cards returned by GetAssign light up; the rest are marked UnAward so
             // highlights from an earlier hand do not remain.
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -694,11 +694,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 4;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -713,11 +713,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 5;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -732,11 +732,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 6;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -751,11 +751,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 7;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -803,11 +803,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 11;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -822,11 +822,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 12;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -841,11 +841,11 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 13;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
