@@ -55,7 +55,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
     protected override void GameIntial()
     {
         // Set before base.GameIntial so the base setup already runs with this wild value.
-        GamePlayBaseControllers.WildValue = -99;
+        WildValue = -99;
 
         base.GameIntial();
 
@@ -141,7 +141,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
 
         // Pads one zero per pay item so the fixed indices below exist. The padding is appended,
         // not reset, so each DrawEV must come through here only once.
-        for (int i = 0; i < GamePlayBaseControllers.CurMode1.ModeBonuItem.Count; i++)
+        for (int i = 0; i < CurMode1.ModeBonuItem.Count; i++)
         {
             TempDrawEV.AwardTypeCount.Add(0);
         }
@@ -217,7 +217,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
                 // Combines the outcome count over SelectCount with the pay amount divided by
                 // CurModeId. For example, count 1, SelectCount 1, Amount 800 and CurModeId 5 add
                 // 160.
-                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (GamePlayBaseControllers.CurMode.ModeBonuItem[i].Amount / GamePlayBaseControllers.CurModeId);
+                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (CurMode.ModeBonuItem[i].Amount / CurModeId);
             }
         }
     }
@@ -235,7 +235,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
 
         DrawEV TempDrawEV = inDrawEV;
 
-        for (int i = 0; i < GamePlayBaseControllers.CurMode1.ModeBonuItem.Count; i++)
+        for (int i = 0; i < CurMode1.ModeBonuItem.Count; i++)
         {
             TempDrawEV.AwardTypeCount.Add(0);
         }
@@ -366,7 +366,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         {
             if (TempDrawEV.AwardTypeCount[i] > 0)
             {
-                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (GamePlayBaseControllers.CurMode.ModeBonuItem[i].Amount / GamePlayBaseControllers.CurModeId);
+                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (CurMode.ModeBonuItem[i].Amount / CurModeId);
             }
         }
     }
@@ -644,10 +644,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 1;
             // The payout is the base bet times the tier amount. For example, ChipBetBase 5 and
             // Amount 800 give 4000.
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             // Only the royal flush can add the jackpot, and only when its pay item is flagged
             // IsJackpot.
-            if (GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].IsJackpot)
+            if (CurMode.ModeBonuItem[AwardType - 1].IsJackpot)
             {
                 WinAmount += UserModel.Instance.Jackpot;
             }
@@ -660,7 +660,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (StraightFlush())
         {
             AwardType = 2;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -671,7 +671,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKindAand2To4())
         {
             AwardType = 3;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             // Only the cards returned by GetAssign light up; the rest are marked UnAward so
             // highlights from an earlier hand do not remain.
@@ -692,7 +692,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind2To4andATo4())
         {
             AwardType = 4;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
@@ -711,7 +711,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKindAand5ToK())
         {
             AwardType = 5;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
@@ -730,7 +730,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind2To4and5ToK())
         {
             AwardType = 6;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
@@ -749,7 +749,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind5ToK())
         {
             AwardType = 7;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
@@ -768,7 +768,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FullHouse())
         {
             AwardType = 8;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -779,7 +779,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (Flush())
         {
             AwardType = 9;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -790,7 +790,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (Straight())
         {
             AwardType = 10;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -801,7 +801,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (ThreeOfKind())
         {
             AwardType = 11;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
@@ -820,7 +820,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (TwoPair())
         {
             AwardType = 12;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
@@ -839,7 +839,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (JacksOrBetter())
         {
             AwardType = 13;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
