@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -60,7 +61,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         // literal AwardType values in Award must stay equal to these IDs.
         RoyalFlushID = 1;
         StraightFlushID = 2;
-        FourOfKindID = new System.Collections.Generic.List<int>() { 3, 4, 5 };
+        FourOfKindID = new List<int>() { 3, 4, 5 };
         FullHouseID = 6;
         FlushID = 7;
         StraightID = 8;
@@ -344,7 +345,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKindA())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -355,7 +356,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind234())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -366,7 +367,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind5ToK())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -407,7 +408,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (ThreeOfKind())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -418,7 +419,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (TwoPair())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -429,7 +430,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (JacksOrBetter())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -539,7 +540,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         {
             AwardType = FourOfKindID[0];
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -563,7 +564,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         {
             AwardType = FourOfKindID[1];
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -584,7 +585,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
             AwardType = FourOfKindID[2];
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -643,7 +644,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
             // Three of a kind, two pair and jacks-or-better update no achievement counters.
             AwardType = 9;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -661,7 +662,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         {
             AwardType = 10;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -679,7 +680,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         {
             AwardType = 11;
             WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
