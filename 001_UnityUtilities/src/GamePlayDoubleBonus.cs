@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -51,7 +52,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
     protected override void GameIntial()
     {
         // This is assigned before base.GameIntial() so base initialisation already sees it.
-        GamePlayBaseControllers.WildValue = -99;
+        WildValue = -99;
 
         base.GameIntial();
 
@@ -60,7 +61,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         // literal AwardType values in Award must stay equal to these IDs.
         RoyalFlushID = 1;
         StraightFlushID = 2;
-        FourOfKindID = new System.Collections.Generic.List<int>() { 3, 4, 5 };
+        FourOfKindID = new List<int>() { 3, 4, 5 };
         FullHouseID = 6;
         FlushID = 7;
         StraightID = 8;
@@ -223,20 +224,20 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         // range is never counted.
         for (int i = 0; i < 13; i++)
         {
-            CardStatistics cardStatistics = new CardStatistics();
-            cardStatistics.Value = i + 1;
-            cardStatistics.Count = 0;
-            CardStatisticsAll.Add(cardStatistics);
+            CardStatistics allStatistics = new CardStatistics();
+            allStatistics.Value = i + 1;
+            allStatistics.Count = 0;
+            CardStatisticsAll.Add(allStatistics);
 
-            CardStatistics cardStatistics1 = new CardStatistics();
-            cardStatistics1.Value = i + 1;
-            cardStatistics1.Count = 0;
-            CardStatisticsKeep.Add(cardStatistics1);
+            CardStatistics keepStatistics = new CardStatistics();
+            keepStatistics.Value = i + 1;
+            keepStatistics.Count = 0;
+            CardStatisticsKeep.Add(keepStatistics);
 
-            CardStatistics cardStatistics2 = new CardStatistics();
-            cardStatistics2.Value = i + 1;
-            cardStatistics2.Count = 0;
-            CardStatisticsDraw.Add(cardStatistics2);
+            CardStatistics drawStatistics = new CardStatistics();
+            drawStatistics.Value = i + 1;
+            drawStatistics.Count = 0;
+            CardStatisticsDraw.Add(drawStatistics);
         }
         for (int i = 0; i < 13; i++)
         {
@@ -344,7 +345,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKindA())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -355,7 +356,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind234())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -366,7 +367,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind5ToK())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -407,7 +408,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (ThreeOfKind())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -418,7 +419,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (TwoPair())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -429,7 +430,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         }
         else if (JacksOrBetter())
         {
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < indexs.Count; i++)
             {
                 CardBe CardBe = CardDeal[indexs[i]];
@@ -447,53 +448,53 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
     /// </summary>
     protected override bool CRDAward()
     {
-        bool b = false;
+        bool isAward = false;
 
         if (RoyalFlush_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (StraightFlush_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (FourOfKindA_N())//A 1111
         {
-            b = true;
+            isAward = true;
         }
         else if (FourOfKind234_N())// 2 3 4 different)
         {
-            b = true;
+            isAward = true;
         }
         else if (FourOfKind5ToK_N())// 5 -K different
         {
-            b = true;
+            isAward = true;
         }
         else if (FullHouse_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (Flush_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (Straight_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (ThreeOfKind_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (TwoPair_N())
         {
-            b = true;
+            isAward = true;
         }
         else if (JacksOrBetter_N())
         {
-            b = true;
+            isAward = true;
         }
-        return b;
+        return isAward;
     }
     protected override void Award()
     {
@@ -504,7 +505,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
 
             // Payout is bet base times the row Amount. For example, ChipBetBase 5 with Amount 50
             // gives 250.
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             if (CurMode.ModeBonuItem[AwardType - 1].IsJackpot)
             {
                 // The jackpot is added only here, and only when the royal flush row is flagged
@@ -524,7 +525,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (StraightFlush())
         {
             AwardType = 2;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -538,8 +539,8 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FourOfKindA())//A 1111
         {
             AwardType = FourOfKindID[0];
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -562,8 +563,8 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind234())// 2 3 4 different)
         {
             AwardType = FourOfKindID[1];
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -582,9 +583,9 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind5ToK())// 5 -K different
         {
             AwardType = FourOfKindID[2];
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -604,7 +605,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (FullHouse())
         {
             AwardType = 6;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -616,7 +617,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (Flush())
         {
             AwardType = 7;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -629,7 +630,7 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (Straight())
         {
             AwardType = 8;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -642,8 +643,8 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         {
             // Three of a kind, two pair and jacks-or-better update no achievement counters.
             AwardType = 9;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -660,8 +661,8 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (TwoPair())
         {
             AwardType = 10;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];
@@ -678,8 +679,8 @@ public class GamePlayDoubleBonus : GamePlayBaseControllers
         else if (JacksOrBetter())
         {
             AwardType = 11;
-            WinAmount = GamePlayBaseControllers.InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
-            System.Collections.Generic.List<int> indexs = GetAssign();
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
+            List<int> indexs = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe CardBe = CardDeal[i];

@@ -55,7 +55,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
     protected override void GameIntial()
     {
         // Set before base.GameIntial so the base setup already runs with this wild value.
-        GamePlayBaseControllers.WildValue = -99;
+        WildValue = -99;
 
         base.GameIntial();
 
@@ -89,35 +89,35 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
 
         for (int i = 0; i < EVManagerBe.DrawEVList.Count; i++)
         {
-            DrawEV TempDarwEV = EVManagerBe.DrawEVList[i];
+            DrawEV drawEV = EVManagerBe.DrawEVList[i];
 
             // Drawing nothing keeps the dealt hand, so its single outcome is scored. That entry is
             // also kept as DrawEV_0 for later comparison.
-            if (TempDarwEV.DrawIndex.Count == 0)
+            if (drawEV.DrawIndex.Count == 0)
             {
-                EVDraw_0(TempDarwEV);
-                EVManagerBe.DrawEV_0 = TempDarwEV;
+                EVDraw_0(drawEV);
+                EVManagerBe.DrawEV_0 = drawEV;
             }
-            else if (TempDarwEV.DrawIndex.Count == 1)
+            else if (drawEV.DrawIndex.Count == 1)
             {
                 // Every draw of one to five cards goes through the same counting path.
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 2)
+            else if (drawEV.DrawIndex.Count == 2)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 3)
+            else if (drawEV.DrawIndex.Count == 3)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 4)
+            else if (drawEV.DrawIndex.Count == 4)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
-            else if (TempDarwEV.DrawIndex.Count == 5)
+            else if (drawEV.DrawIndex.Count == 5)
             {
-                EVDraw_12345(TempDarwEV);
+                EVDraw_12345(drawEV);
             }
         }
 
@@ -141,7 +141,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
 
         // Pads one zero per pay item so the fixed indices below exist. The padding is appended,
         // not reset, so each DrawEV must come through here only once.
-        for (int i = 0; i < GamePlayBaseControllers.CurMode1.ModeBonuItem.Count; i++)
+        for (int i = 0; i < CurMode1.ModeBonuItem.Count; i++)
         {
             TempDrawEV.AwardTypeCount.Add(0);
         }
@@ -217,7 +217,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
                 // Combines the outcome count over SelectCount with the pay amount divided by
                 // CurModeId. For example, count 1, SelectCount 1, Amount 800 and CurModeId 5 add
                 // 160.
-                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (GamePlayBaseControllers.CurMode.ModeBonuItem[i].Amount / GamePlayBaseControllers.CurModeId);
+                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (CurMode.ModeBonuItem[i].Amount / CurModeId);
             }
         }
     }
@@ -235,7 +235,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
 
         DrawEV TempDrawEV = inDrawEV;
 
-        for (int i = 0; i < GamePlayBaseControllers.CurMode1.ModeBonuItem.Count; i++)
+        for (int i = 0; i < CurMode1.ModeBonuItem.Count; i++)
         {
             TempDrawEV.AwardTypeCount.Add(0);
         }
@@ -366,7 +366,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         {
             if (TempDrawEV.AwardTypeCount[i] > 0)
             {
-                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (GamePlayBaseControllers.CurMode.ModeBonuItem[i].Amount / GamePlayBaseControllers.CurModeId);
+                TempDrawEV.AwardEV += TempDrawEV.AwardTypeCount[i] / TempDrawEV.SelectCount * (CurMode.ModeBonuItem[i].Amount / CurModeId);
             }
         }
     }
@@ -421,10 +421,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKindAand2To4())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -436,10 +436,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind2To4andATo4())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -450,10 +450,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKindAand5ToK())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -464,10 +464,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind2To4and5ToK())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -478,10 +478,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (FourOfKind5ToK())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -533,10 +533,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         {
             // Three of a kind, two pair and jacks or better lock cards but update no achievement
             // counter.
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -544,10 +544,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (TwoPair())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -555,10 +555,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         }
         else if (JacksOrBetter())
         {
-            List<int> TempList = GetAssign();
-            for (int i = 0; i < TempList.Count; i++)
+            List<int> assign = GetAssign();
+            for (int i = 0; i < assign.Count; i++)
             {
-                CardBe TempCardBe = CardDeal[TempList[i]];
+                CardBe TempCardBe = CardDeal[assign[i]];
                 TempCardBe.Lock(true);
                 TempCardBe.LockHintStart();
                 AutomaticHoldPokerCount++;
@@ -575,62 +575,62 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
     /// </summary>
     protected override bool CRDAward()
     {
-        bool TempBool = false;
+        bool isAward = false;
 
         if (RoyalFlush_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (StraightFlush_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKindAandATo4_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKind2To4AndATo4_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKindAand5ToK_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKind2To4And5ToK_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FourOfKind5ToK_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (FullHouse_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (Flush_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (Straight_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (ThreeOfKind_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (TwoPair_N())
         {
-            TempBool = true;
+            isAward = true;
         }
         else if (JacksOrBetter_N())
         {
-            TempBool = true;
+            isAward = true;
         }
 
-        return TempBool;
+        return isAward;
     }
 
     /// <summary>
@@ -644,10 +644,10 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
             AwardType = 1;
             // The payout is the base bet times the tier amount. For example, ChipBetBase 5 and
             // Amount 800 give 4000.
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
             // Only the royal flush can add the jackpot, and only when its pay item is flagged
             // IsJackpot.
-            if (GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].IsJackpot)
+            if (CurMode.ModeBonuItem[AwardType - 1].IsJackpot)
             {
                 WinAmount += UserModel.Instance.Jackpot;
             }
@@ -660,7 +660,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (StraightFlush())
         {
             AwardType = 2;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -671,15 +671,15 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKindAand2To4())
         {
             AwardType = 3;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             // Only the cards returned by GetAssign light up; the rest are marked UnAward so
             // highlights from an earlier hand do not remain.
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -692,13 +692,13 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind2To4andATo4())
         {
             AwardType = 4;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -711,13 +711,13 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKindAand5ToK())
         {
             AwardType = 5;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -730,13 +730,13 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind2To4and5ToK())
         {
             AwardType = 6;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -749,13 +749,13 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FourOfKind5ToK())
         {
             AwardType = 7;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -768,7 +768,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (FullHouse())
         {
             AwardType = 8;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -779,7 +779,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (Flush())
         {
             AwardType = 9;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -790,7 +790,7 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (Straight())
         {
             AwardType = 10;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
             for (int i = 0; i < CardDeal.Count; i++)
             {
@@ -801,13 +801,13 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (ThreeOfKind())
         {
             AwardType = 11;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -820,13 +820,13 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (TwoPair())
         {
             AwardType = 12;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
@@ -839,13 +839,13 @@ public class GamePlayDoubleDoubleBonus : GamePlayBaseControllers
         else if (JacksOrBetter())
         {
             AwardType = 13;
-            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * GamePlayBaseControllers.CurMode.ModeBonuItem[AwardType - 1].Amount;
+            WinAmount = InstanceBase.CurPlayBottomBe.ChipBetBase * CurMode.ModeBonuItem[AwardType - 1].Amount;
 
-            List<int> TempList = GetAssign();
+            List<int> assign = GetAssign();
             for (int i = 0; i < CardDeal.Count; i++)
             {
                 CardBe TempCardBe = CardDeal[i];
-                if (TempList.Contains(TempCardBe.Index))
+                if (assign.Contains(TempCardBe.Index))
                 {
                     TempCardBe.Award();
                 }
