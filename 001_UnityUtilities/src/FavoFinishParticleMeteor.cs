@@ -103,7 +103,7 @@ public class FavoFinishParticleMeteor : MonoBehaviour
 		particle.AlphaSpeed = -0.1f;
 		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
 		// Hands the particle back to the free list when its LifeTime ends.
-		particle.DestroyAction = new Action<Particle_Star>(this.ParticleComplete);
+		particle.DestroyAction = this.ParticleComplete;
 	}
 
 	public void ParticleComplete(Particle_Star particle)

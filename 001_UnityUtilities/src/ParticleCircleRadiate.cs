@@ -74,7 +74,7 @@ public class ParticleCircleRadiate : MonoBehaviour
 		particle.transform.localScale = particle.CurScale;
 		particle.AlphaSpeed = -0.1f;
 		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
-		particle.DestroyAction = new Action<Particle_Star>(this.ParticleComplete);
+		particle.DestroyAction = this.ParticleComplete;
 	}
 
 	public void ParticleComplete(Particle_Star particle)

@@ -107,7 +107,7 @@ public class ParticleLineRotation : MonoBehaviour
 		particle.transform.localScale = particle.CurScale;
 		particle.AlphaSpeed = -0.4f - Mathf.Abs(this.positionShift.y) * 0.1f;
 		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
-		particle.DestroyAction = new Action<Particle>(this.ParticleComplete);
+		particle.DestroyAction = this.ParticleComplete;
 	}
 
 	public void ParticleComplete(Particle particle)

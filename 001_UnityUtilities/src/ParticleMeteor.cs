@@ -82,7 +82,7 @@ public class ParticleMeteor : MonoBehaviour
 		particle.AlphaSpeed = -0.1f;
 		particle.CurAlpha = UnityEngine.Random.Range(0.98f, 1f);
 		// Returned to the free list after 1 second of LifeTime.
-		particle.DestroyAction = new Action<Particle_Star>(this.ParticleComplete);
+		particle.DestroyAction = this.ParticleComplete;
 	}
 
 	public void ParticleComplete(Particle_Star particle)
