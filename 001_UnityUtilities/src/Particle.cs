@@ -86,7 +86,7 @@ public class Particle : MonoBehaviour
 			// and the object stays active.
 			if (this.DestroyAction == null)
 			{
-				base.gameObject.SetActive(false);
+				this.gameObject.SetActive(false);
 			}
 			else
 			{
@@ -98,9 +98,9 @@ public class Particle : MonoBehaviour
 		this.SpeedAdd = new Vector3(0f, 1f, 0f) * this.G * Time.deltaTime;
 		this.CurPosition += (this.Speed + this.SpeedAdd * 0.5f) * Time.deltaTime;
 		this.Speed += this.SpeedAdd;
-		base.gameObject.transform.localPosition = this.CurPosition;
+		this.gameObject.transform.localPosition = this.CurPosition;
 		this.CurRotation += this.RotationSpeed * Time.deltaTime;
-		base.gameObject.transform.localEulerAngles = this.CurRotation;
+		this.gameObject.transform.localEulerAngles = this.CurRotation;
 		this.CurScale += this.ScaleSpeed * Time.deltaTime;
 		// Scale is clamped per axis so shrinking never flips the sprite.
 		if (this.CurScale.x < 0f)
@@ -115,7 +115,7 @@ public class Particle : MonoBehaviour
 		{
 			this.CurScale.z = 0f;
 		}
-		base.gameObject.transform.localScale = this.CurScale;
+		this.gameObject.transform.localScale = this.CurScale;
 		this.CurAlpha += this.AlphaSpeed * Time.deltaTime;
 		if (this.CurAlpha < 0f)
 		{

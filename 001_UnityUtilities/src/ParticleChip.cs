@@ -61,8 +61,8 @@ public class ParticleChip : MonoBehaviour
 	public void EffectStart()
 	{
 		this.IsEffect = true;
-		base.gameObject.SetActive(true);
-		base.gameObject.transform.localScale = this.CurScale;
+		this.gameObject.SetActive(true);
+		this.gameObject.transform.localScale = this.CurScale;
 		this.BezierDelay = 0f;
 		this.BezierTime1 = 0f;
 		this.BezierTime2 = 0f;
@@ -146,9 +146,9 @@ public class ParticleChip : MonoBehaviour
 			this.CurPosition += (this.Speed + this.SpeedAdd * 0.5f) * Time.deltaTime;
 			this.Speed += this.SpeedAdd;
 		}
-		base.gameObject.transform.localPosition = this.CurPosition;
+		this.gameObject.transform.localPosition = this.CurPosition;
 		this.CurRotation += this.RotationSpeed * Time.deltaTime;
-		base.gameObject.transform.localEulerAngles = this.CurRotation;
+		this.gameObject.transform.localEulerAngles = this.CurRotation;
 		this.CurScale += this.ScaleSpeed * Time.deltaTime;
 		if (this.CurScale.x < 0f)
 		{
@@ -162,7 +162,7 @@ public class ParticleChip : MonoBehaviour
 		{
 			this.CurScale.z = 0f;
 		}
-		base.gameObject.transform.localScale = this.CurScale;
+		this.gameObject.transform.localScale = this.CurScale;
 		this.CurAlpha += this.AlphaSpeed * Time.deltaTime;
 		// Alpha is not clamped here, so it can go below zero during the second leg.
 		this.Icon.color = new Color(1f, 1f, 1f, this.CurAlpha);
@@ -171,7 +171,7 @@ public class ParticleChip : MonoBehaviour
 		if (this.BezierTime2 >= this.BezierTime2Set)
 		{
 			this.IsEffect = false;
-			base.gameObject.SetActive(false);
+			this.gameObject.SetActive(false);
 			if (GamePlayBaseControllers.InstanceBase != null)
 			{
 				GamePlayBaseControllers.InstanceBase.CurPlayTopBe.CurChipStepPlayBe.CurChipFrame.IsEffect = true;

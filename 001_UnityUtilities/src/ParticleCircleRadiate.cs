@@ -53,7 +53,7 @@ public class ParticleCircleRadiate : MonoBehaviour
 		if (!particle.gameObject.activeSelf)
 		{
 			particle.gameObject.SetActive(true);
-			particle.transform.SetParent(base.gameObject.transform, false);
+			particle.transform.SetParent(this.gameObject.transform, false);
 		}
 		particle.Intial();
 		particle.Set(this.SpriteList[UnityEngine.Random.Range(0, this.SpriteList.Count)]);

@@ -102,7 +102,7 @@ public class ParticleLineMove : MonoBehaviour
 		if (!particle.gameObject.activeSelf)
 		{
 			particle.gameObject.SetActive(true);
-			particle.transform.SetParent(base.gameObject.transform, false);
+			particle.transform.SetParent(this.gameObject.transform, false);
 		}
 		particle.Intial();
 		particle.Delay = 0f;

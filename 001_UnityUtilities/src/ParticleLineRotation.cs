@@ -85,7 +85,7 @@ public class ParticleLineRotation : MonoBehaviour
 		if (!particle.gameObject.activeSelf)
 		{
 			particle.gameObject.SetActive(true);
-			particle.transform.SetParent(base.gameObject.transform, false);
+			particle.transform.SetParent(this.gameObject.transform, false);
 		}
 		particle.Intial();
 		particle.Delay = 0f;
